@@ -1,0 +1,69 @@
+using IXRARIO.Platform.Common;
+
+namespace IXRARIO.Expert.Remote
+{
+    /// <summary>
+    /// Uses the TTDCompare options instance, not the TTDSearch one. The compare and search
+    /// occurrence lists keep separate sort state even though the field names match.
+    /// </summary>
+    internal class TTDCompareOccurrenceOrderingAdapter: IOrderingAdapter
+    {
+        /// <summary>
+        /// Shared column for the compare occurrence list. Every instance of this adapter reads and
+        /// writes the same stored value.
+        /// </summary>
+        public virtual int ColumnNumber
+        {
+            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceColumnNumber; }
+            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceColumnNumber = value; }
+        }
+
+        /// <summary>
+        /// Client-side direction for the compare occurrence list, held apart from the server
+        /// direction.
+        /// </summary>
+        public virtual bool LocalDescending
+        {
+            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceLocalDescending; }
+            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceLocalDescending = value; }
+        }
+
+        /// <summary>
+        /// Server-side direction for the compare occurrence list.
+        /// </summary>
+        public virtual bool ServerDescending
+        {
+            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceServerDescending; }
+            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceServerDescending = value; }
+        }
+    }
+
+    /// <summary>
+    /// Bound to the OccurrenceRefcode fields of the TTDCompare options. It stays independent of
+    /// both the compare occurrence list and the search refcode list.
+    /// </summary>
+    internal class TTDCompareOccurrenceRefcodeOrderingAdapter: IOrderingAdapter
+    {
+        /// <summary>
+        /// Writing here changes the sort of every view that uses this adapter, because the value
+        /// lives in the shared instance.
+        /// </summary>
+        public virtual int ColumnNumber
+        {
+            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceRefcodeColumnNumber; }
+            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceRefcodeColumnNumber = value; }
+        }
+
+        public virtual bool LocalDescending
+        {
+            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceRefcodeLocalDescending; }
+            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceRefcodeLocalDescending = value; }
+        }
+
+        public virtual bool ServerDescending
+        {
+            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceRefcodeServerDescending; }
+            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceRefcodeServerDescending = value; }
+        }
+    }
+}
