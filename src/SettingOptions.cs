@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using IXRARIO.Platform.Remote.HMI;
 using IXRARIO.Platform.Common;
 
 namespace IXRARIO.Expert.Remote

@@ -3,7 +3,6 @@ namespace IXRARIO.Expert.Remote
     using System;
     using System.Windows.Forms;
 
-    using IXRARIO.Expert.Base;
     using IXRARIO.Platform.Remote;
 
     /********************************************************************************/

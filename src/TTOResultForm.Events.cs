@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 
 using IXRARIO.Platform.Remote;
-using IXRARIO.Platform.Remote.Proxies;
 
 using IXRARIO.Platform.Collections;
-using IXRARIO.Platform.Remote.Controls;
 
 
 namespace IXRARIO.Expert.Remote

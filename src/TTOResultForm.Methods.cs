@@ -3,11 +3,8 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using IXRARIO.Platform.Remote;
-using IXRARIO.Platform.Remote.Proxies;
 
 using IXRARIO.Platform.Collections;
-using IXRARIO.Platform.Collections.Progress;
-using IXRARIO.Platform.Remote.Controls;
 
 
 namespace IXRARIO.Expert.Remote
