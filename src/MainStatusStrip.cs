@@ -14,13 +14,17 @@ namespace IXRARIO.Expert.Remote
         public ToolStripItem[] ItemsSource
         {
             get { return Items.Cast<ToolStripItem>().ToArray(); }
-            // Setting appends items and never removes existing ones; null is ignored.
+            // Setting shows the given items only, so each control shows its own; null is ignored.
+            // Items are added once and then hidden or shown: under Mono a hosted control taken
+            // out of the strip is not put back with its item.
             set
             {
                 if (object.ReferenceEquals(value, null))
                     return;
 
-                Items.AddRange(value);
+                foreach (ToolStripItem item in Items)
+                    item.Visible = value.Contains(item);
+                Items.AddRange(value.Except(Items.Cast<ToolStripItem>()).ToArray());
             }
         }
     }

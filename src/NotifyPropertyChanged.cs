@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 
 namespace IXRARIO.Expert.Remote
@@ -10,10 +11,17 @@ namespace IXRARIO.Expert.Remote
             remove => propertyChangedHandler_ -= value;
         }
         PropertyChangedEventHandler propertyChangedHandler_ = null;
-        
+
+        /// <summary>
+        /// Raised with PropertyChanged for "Value": Mono's data binding follows a property through
+        /// its "Changed" event, not through INotifyPropertyChanged.
+        /// </summary>
+        public event EventHandler ValueChanged;
 
         protected void OnPropertyChanged(string propertyName)
         {
+            if (propertyName == "Value") ValueChanged?.Invoke(this, EventArgs.Empty);
+
             // When there are no subscribers, no event args are allocated.
             if (propertyChangedHandler_ == null) return;
             propertyChangedHandler_(this, new PropertyChangedEventArgs(propertyName));

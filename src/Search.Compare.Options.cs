@@ -12,7 +12,7 @@ namespace IXRARIO.Expert.Remote
     /// TTD search tab options.
     /// </summary>
     [TypeConverter(typeof(PropertySorter))]
-    internal class TTDSearchOptions : IDisposable
+    internal class TTDSearchOptions : IDisposable, ISearchOptions
     {
         /// <summary>
         /// The trim mode config option name.

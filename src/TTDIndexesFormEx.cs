@@ -131,6 +131,17 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         private GeneratorPropertyChanged<String> indexNavigationInfo_ = null;
 
+        /// <summary>
+        /// What the upper grid retrieves and shows (indexes here), and the lower grid (their
+        /// nodes); a derived form gives its own.
+        /// </summary>
+        private String indexName_ = "Index(es)";
+        private String nodeName_ = "Node(s)";
+        private Action<Control, String, Guid, String, Guid[], Int32, Int32, Int32, Boolean, Action<Int32, IEnumerable<Object[]>>> indexMethod_ = Methods.IndexTTD;
+        private Action<Control, String, Guid, String, Guid[], Int32, Int32, Int32, Boolean, Action<Int32, IEnumerable<Object[]>>> nodeMethod_ = Methods.IndexNodeTTD;
+        private String[] indexColumns_ = { null, "Name", "TS", "Node Count" };
+        private String[] nodeColumns_ = { null, "Name", "Order", "CS", "ES", "VS" };
+
         #endregion
 
         #region IDisposable Implementation
@@ -494,21 +505,23 @@ namespace IXRARIO.Expert.Remote
                     // A total count below one shows "No results". The page count part is added
                     // only for registered clients.
                     if (indexDataNavigator_.NavigationSettings.TotalCount < 1)
-                        return String.Format("Index(es): {0}", "No results");
+                        return String.Format("{0}: {1}", indexName_, "No results");
                     else if (!userRegistered_)
                     {
-                        return String.Format("Index(es): {0} - {1} / {2} record(s).",
+                        return String.Format("{3}: {0} - {1} / {2} record(s).",
                                              indexDataNavigator_.NavigationInfo.PageStart,
                                              indexDataNavigator_.NavigationInfo.PageEnd,
-                                             indexDataNavigator_.NavigationSettings.TotalCount);
+                                             indexDataNavigator_.NavigationSettings.TotalCount,
+                                             indexName_);
                     }
                     else
-                        return String.Format("Index(es): {0} - {1} / {2} record(s); {3} / {4} page(s).",
+                        return String.Format("{5}: {0} - {1} / {2} record(s); {3} / {4} page(s).",
                                              indexDataNavigator_.NavigationInfo.PageStart,
                                              indexDataNavigator_.NavigationInfo.PageEnd,
                                              indexDataNavigator_.NavigationSettings.TotalCount,
                                              indexDataNavigator_.NavigationInfo.PageIndex,
-                                             indexDataNavigator_.NavigationInfo.PageCount);
+                                             indexDataNavigator_.NavigationInfo.PageCount,
+                                             indexName_);
                 }
             );
 
@@ -526,21 +539,23 @@ namespace IXRARIO.Expert.Remote
                 delegate
                 {
                     if (nodeDataNavigator_.NavigationSettings.TotalCount < 1)
-                        return String.Format("Node(s): {0}", "No results");
+                        return String.Format("{0}: {1}", nodeName_, "No results");
                     else if (!userRegistered_)
                     {
-                        return String.Format("Node(s): {0} - {1} / {2} record(s).",
+                        return String.Format("{3}: {0} - {1} / {2} record(s).",
                                              nodeDataNavigator_.NavigationInfo.PageStart,
                                              nodeDataNavigator_.NavigationInfo.PageEnd,
-                                             nodeDataNavigator_.NavigationSettings.TotalCount);
+                                             nodeDataNavigator_.NavigationSettings.TotalCount,
+                                             nodeName_);
                     }
                     else
-                        return String.Format("Node(s): {0} - {1} / {2} record(s); {3} / {4} page(s).",
+                        return String.Format("{5}: {0} - {1} / {2} record(s); {3} / {4} page(s).",
                                              nodeDataNavigator_.NavigationInfo.PageStart,
                                              nodeDataNavigator_.NavigationInfo.PageEnd,
                                              nodeDataNavigator_.NavigationSettings.TotalCount,
                                              nodeDataNavigator_.NavigationInfo.PageIndex,
-                                             nodeDataNavigator_.NavigationInfo.PageCount);
+                                             nodeDataNavigator_.NavigationInfo.PageCount,
+                                             nodeName_);
                 }
             );
         }
@@ -683,6 +698,28 @@ namespace IXRARIO.Expert.Remote
             indexNodeOrdering_ = indexNodeOrdering;            
         }
 
+        /// <summary>
+        /// A split view of other data: the upper grid retrieves its rows with indexMethod and the
+        /// lower one the rows of the selected upper rows with nodeMethod; a null column header is
+        /// a hidden column.
+        /// </summary>
+        internal TTDIndexesFormEx(Guid connectionID, Boolean userRegisterd, IEnumerable<Guid> topologySource,
+                                    INavigationAdapter navigation, IOrderingAdapter indexOrdering, IOrderingAdapter indexNodeOrdering,
+                                    String indexName, Action<Control, String, Guid, String, Guid[], Int32, Int32, Int32, Boolean, Action<Int32, IEnumerable<Object[]>>> indexMethod, String[] indexColumns,
+                                    String nodeName, Action<Control, String, Guid, String, Guid[], Int32, Int32, Int32, Boolean, Action<Int32, IEnumerable<Object[]>>> nodeMethod, String[] nodeColumns)
+            : this(connectionID, userRegisterd, topologySource, navigation, indexOrdering, indexNodeOrdering)
+        {
+            indexName_ = indexName;
+            nodeName_ = nodeName;
+            indexMethod_ = indexMethod;
+            nodeMethod_ = nodeMethod;
+            indexColumns_ = indexColumns;
+            nodeColumns_ = nodeColumns;
+
+            Text = "TTD " + indexName;
+            indexNodeMenuItem_.Text = "Retrieve " + nodeName;
+        }
+
         #endregion
 
         #region Event Handlers
@@ -724,7 +761,7 @@ namespace IXRARIO.Expert.Remote
         /// sent as 2.
         /// </summary>
         private void nodeDataNavigator_Navigation(Object sender, NavigationEventArgs args)
-        { BeginInvoke(new Action<Control, String, Guid, String, Guid[], Int32, Int32, Int32, Boolean, Action<Int32, IEnumerable<Object[]>>>(Methods.IndexNodeTTD), this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, indexIdentifiers_, args.Position, args.PageSize, indexNodeOrdering_.ColumnNumber + 1, indexNodeOrdering_.ServerDescending, new Action<Int32, IEnumerable<Object[]>>((totalCount, dataCollection) => 
+        { BeginInvoke(new Action<Control, String, Guid, String, Guid[], Int32, Int32, Int32, Boolean, Action<Int32, IEnumerable<Object[]>>>(nodeMethod_), this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, indexIdentifiers_, args.Position, args.PageSize, indexNodeOrdering_.ColumnNumber + 1, indexNodeOrdering_.ServerDescending, new Action<Int32, IEnumerable<Object[]>>((totalCount, dataCollection) => 
             {
                 // Rows are cleared first so that a page change never appends to the previous page.
                 nodeDataGridView.Rows.Clear();
@@ -743,7 +780,7 @@ namespace IXRARIO.Expert.Remote
                 {
                     nodeDataGridView.Columns.Clear();
                     nodeDataNavigator_.NavigationSettings.TotalCount = totalCount;
-                    MessageBox.Show(this, "There are no result records.", "Index(es) Node(s)", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(this, "There are no result records.", indexName_ + " " + nodeName_, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 else
                 {
@@ -752,20 +789,9 @@ namespace IXRARIO.Expert.Remote
                     // Node DataGridView Columns
                     nodeDataGridView.TopLeftHeaderCell.Value = "Row";
                     nodeDataGridView.TopLeftHeaderCell.Style = headerStyle;
-                    // Six columns must match the length of each values array from the service.
-                    // Column 0 stays hidden.
-                    nodeDataGridView.ColumnCount = 6;
-                    nodeDataGridView.Columns[0].Visible = false;
-                    nodeDataGridView.Columns[1].HeaderText = "Name";
-                    nodeDataGridView.Columns[1].HeaderCell.Style = headerStyle;
-                    nodeDataGridView.Columns[2].HeaderText = "Order";
-                    nodeDataGridView.Columns[2].HeaderCell.Style = headerStyle;
-                    nodeDataGridView.Columns[3].HeaderText = "CS";
-                    nodeDataGridView.Columns[3].HeaderCell.Style = headerStyle;
-                    nodeDataGridView.Columns[4].HeaderText = "ES";
-                    nodeDataGridView.Columns[4].HeaderCell.Style = headerStyle;
-                    nodeDataGridView.Columns[5].HeaderText = "VS";
-                    nodeDataGridView.Columns[5].HeaderCell.Style = headerStyle;
+                    // One column per header must match the length of each values array from the
+                    // service.
+                    SetColumns(nodeDataGridView, nodeColumns_, headerStyle);
 
                     // Node DataGridView Row(s)
                     dataCollection.ForEach(1, (index, values) => nodeDataGridView.Rows.Add(values));
@@ -788,7 +814,7 @@ namespace IXRARIO.Expert.Remote
         /// thread.
         /// </summary>
         private void indexDataNavigator_Navigation(Object sender, NavigationEventArgs args)
-        { BeginInvoke(new Action<Control, String, Guid, String, Guid[], Int32, Int32, Int32, Boolean, Action<Int32, IEnumerable<Object[]>>>(Methods.IndexTTD), this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, topologyIdentifiers_, args.Position, args.PageSize, indexOrdering_.ColumnNumber + 1, indexOrdering_.ServerDescending, new Action<Int32, IEnumerable<Object[]>>(fillIndexDataGridView)); }
+        { BeginInvoke(new Action<Control, String, Guid, String, Guid[], Int32, Int32, Int32, Boolean, Action<Int32, IEnumerable<Object[]>>>(indexMethod_), this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, topologyIdentifiers_, args.Position, args.PageSize, indexOrdering_.ColumnNumber + 1, indexOrdering_.ServerDescending, new Action<Int32, IEnumerable<Object[]>>(fillIndexDataGridView)); }
 
         /// <summary>
         /// PageStart is passed so the row numbers continue across pages instead of restarting on
@@ -833,16 +859,9 @@ namespace IXRARIO.Expert.Remote
             // Index DataGridView Columns
             indexDataGridView.TopLeftHeaderCell.Value = "Row";
             indexDataGridView.TopLeftHeaderCell.Style = headerStyle;
-            // Four columns must match the length of each index values array. Column 0 is hidden
-            // and is read back as the Guid in indexNodeMenu_Click.
-            indexDataGridView.ColumnCount = 4;
-            indexDataGridView.Columns[0].Visible = false;
-            indexDataGridView.Columns[1].HeaderText = "Name";
-            indexDataGridView.Columns[1].HeaderCell.Style = headerStyle;
-            indexDataGridView.Columns[2].HeaderText = "TS";
-            indexDataGridView.Columns[2].HeaderCell.Style = headerStyle;
-            indexDataGridView.Columns[3].HeaderText = "Node Count";
-            indexDataGridView.Columns[3].HeaderCell.Style = headerStyle;
+            // One column per header must match the length of each index values array. Column 0
+            // is hidden and is read back as the Guid in indexNodeMenu_Click.
+            SetColumns(indexDataGridView, indexColumns_, headerStyle);
 
             // Index DataGridView Row(s)
             dataCollection.ForEach(1, (index, values) => indexDataGridView.Rows.Add(values));
@@ -854,6 +873,21 @@ namespace IXRARIO.Expert.Remote
             indexNavigationEnabled_.ResetProperty();
         }
         
+        /// <summary>
+        /// Sets one column per header; a null header is a hidden column.
+        /// </summary>
+        internal static void SetColumns(DataGridView gridView, String[] headers, DataGridViewCellStyle headerStyle)
+        {
+            gridView.ColumnCount = headers.Length;
+
+            for (int index = 0; index < headers.Length; index++)
+            {
+                gridView.Columns[index].Visible = headers[index] != null;
+                gridView.Columns[index].HeaderText = headers[index];
+                gridView.Columns[index].HeaderCell.Style = headerStyle;
+            }
+        }
+
         #endregion
 
         #region Public API

@@ -15,9 +15,9 @@ namespace IXRARIO.Expert.Remote
 		private System.ComponentModel.IContainer components = null;
 
 		private System.Windows.Forms.TableLayoutPanel searchLayoutPanel;
-		private System.Windows.Forms.Label searchLabel;
+		protected System.Windows.Forms.Label searchLabel;
 		private System.Windows.Forms.Button searchButton;
-		private System.Windows.Forms.DataGridView dataGridView;
+		protected System.Windows.Forms.DataGridView dataGridView;
 		private System.Windows.Forms.TextBox searchTextBox;
 
 		private Guid parentID_ = Guid.Empty;
@@ -41,6 +41,7 @@ namespace IXRARIO.Expert.Remote
 		private ToolStripMenuItem relationMenuItem_ = null;
 		private ToolStripMenuItem occurrenceMenuItem_ = null;
 		private ToolStripMenuItem selectAllMenuItem_ = null;
+		private ToolStripItem[] retrieveMenuItems_ = null;
 
 		private ToolStripItem[] statusControls_ = null;
 		private ToolStripStatusLabel connectInfoLabel_ = null;
@@ -57,9 +58,9 @@ namespace IXRARIO.Expert.Remote
 		private GeneratorPropertyChanged<string> navigationInfo_ = null;
 
 		private bool connected_ = false;
-		private Guid connectionID_ = Guid.Empty;
-		private string userName_ = null;
-		private bool userRegistered_ = false;
+		protected Guid connectionID_ = Guid.Empty;
+		protected string userName_ = null;
+		protected bool userRegistered_ = false;
 
 		public TTDSearchControl(Guid parentID)
 		{
@@ -97,7 +98,7 @@ namespace IXRARIO.Expert.Remote
 			GlobalPropertiesHolder.Singleton.Instance[parentID_].Value = this;
 
 			// Set globally controlled instance
-			GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.SelectedObjectID].Value = TTDSearchOptionsHolder.Singleton.Instance;
+			GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.SelectedObjectID].Value = Options;
 
 			// Set status controls
 			GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.StatusControlsID].Value = statusControls_;
@@ -127,8 +128,7 @@ namespace IXRARIO.Expert.Remote
 		protected override void Dispose(bool disposing)
 		{
 			// Singleton instance
-			TTDSearchOptionsHolder.Singleton.Instance.Dispose();
-			TTDSearchOrderingOptionsHolder.Singleton.Instance.Dispose();
+			DisposeHolders();
 
 			// Clean up any resources being used.
 			if (disposing && (components != null))
@@ -210,7 +210,7 @@ namespace IXRARIO.Expert.Remote
 			dataNavigator_.NavigationSettings.Offset = 0;
 
 			// Set number of each pages' records
-			dataNavigator_.NavigationSettings.Limit = TTDSearchOptionsHolder.Singleton.Instance.SearchResultLimit;
+			dataNavigator_.NavigationSettings.Limit = Options.SearchResultLimit;
 
 			// To search global selected options
 			dataNavigator_.NavigationManager.NavigateTo(NavigationStep.PREPARE);
@@ -322,7 +322,7 @@ namespace IXRARIO.Expert.Remote
 						return;
 					}
 
-					using (TTDOccurrenceForm form = new TTDOccurrenceForm(connectionID_, userRegistered_, topologySource, new TTDSearchRetrieveNavigationAdapter(), new TTDSearchOccurrenceOrderingAdapter(), new TTDCompareOccurrenceRefcodeOrderingAdapter()))
+					using (TTDOccurrenceForm form = new TTDOccurrenceForm(connectionID_, userRegistered_, topologySource, new TTDSearchRetrieveNavigationAdapter(), new TTDSearchOccurrenceOrderingAdapter(), new TTDSearchOccurrenceRefcodeOrderingAdapter()))
 					{
 						form.AddContent(totalCount, dataCollection);
 						form.ShowDialog(this);
@@ -398,18 +398,18 @@ namespace IXRARIO.Expert.Remote
 				int,
 				bool,
 				Action<int, IEnumerable<object[]>>>(
-				Methods.SearchTTD),
+				SearchMethod),
 				this,
 				SettingOptionsHolder.Singleton.Instance.ServiceURL,
 				connectionID_,
 				Environment.MachineName,
-				TrimSearchString(searchTextBox.Text, TTDSearchOptionsHolder.Singleton.Instance.TrimMode),
-				Convert.ToInt32(TTDSearchOptionsHolder.Singleton.Instance.SearchMode),
+				TrimSearchString(searchTextBox.Text, Options.TrimMode),
+				Convert.ToInt32(Options.SearchMode),
 				args.Position,
 				args.PageSize,
-				TTDSearchOptionsHolder.Singleton.Instance.IgnoreCase,
-				TTDSearchOrderingOptionsHolder.Singleton.Instance.MainColumnNumber + 1,
-				TTDSearchOrderingOptionsHolder.Singleton.Instance.MainServerDescending,
+				Options.IgnoreCase,
+				MainOrdering.ColumnNumber + 1,
+				MainOrdering.ServerDescending,
 				DelegateHelper.FromAction2<int, IEnumerable<object[]>>(new Action<int, IEnumerable<object[]>>((totalCount, dataCollection) => {
 					// Rows are cleared on every result, including empty ones, so a failed page
 					// never shows stale data.
@@ -435,7 +435,7 @@ namespace IXRARIO.Expert.Remote
 						// No user-right objects
 						dataNavigator_.NavigationSettings.TotalCount = totalCount;
 
-						MessageBox.Show(this, "There are no result records.", "TTD Search", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(this, "There are no result records.", ControlDescription, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 					else
 					{
@@ -449,20 +449,13 @@ namespace IXRARIO.Expert.Remote
 						dataGridView.TopLeftHeaderCell.Value = "Row";
 						dataGridView.TopLeftHeaderCell.Style = style;
 
-						// Two columns
-						dataGridView.ColumnCount = 2;
-
-						//[0] Topology GUID
-						dataGridView.Columns[0].Visible = false;
-
-						//[1] Topology
-						dataGridView.Columns[1].HeaderText = "Topology";
-						dataGridView.Columns[1].HeaderCell.Style = style;
+						// [0] hidden identifier, then the columns shown
+						TTDIndexesFormEx.SetColumns(dataGridView, Columns, style);
 
 						dataCollection.ForEach(1, (index, values) => dataGridView.Rows.Add(values));
 						// The page is sorted locally by the same zero-based column the server
 						// ordered by, using the separate local direction flag.
-						dataGridView.Sort(dataGridView.Columns[TTDSearchOrderingOptionsHolder.Singleton.Instance.MainColumnNumber], TTDSearchOrderingOptionsHolder.Singleton.Instance.MainLocalDescending ? ListSortDirection.Descending : ListSortDirection.Ascending);
+						dataGridView.Sort(dataGridView.Columns[MainOrdering.ColumnNumber], MainOrdering.LocalDescending ? ListSortDirection.Descending : ListSortDirection.Ascending);
 					}
 
 					// Update page information
@@ -512,7 +505,7 @@ namespace IXRARIO.Expert.Remote
 			// locally alone.
 			Methods.SortColumn(
 				sender as DataGridView,
-				new MainTTDSearchOrderingAdapter(),
+				MainOrdering,
 				args.ColumnIndex);
 		}
 
@@ -520,11 +513,53 @@ namespace IXRARIO.Expert.Remote
 
 		#region Private Method
 
-		private void InitializeHolders()
+		protected virtual void InitializeHolders()
 		{
 			// To call singleton instance for this TTD Search control
 			Singleton<TTDSearchOptionsHolder, TTDSearchOptions>.CreateInstance();
 			Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.CreateInstance();
+		}
+
+		protected virtual void DisposeHolders()
+		{
+			TTDSearchOptionsHolder.Singleton.Instance.Dispose();
+			TTDSearchOrderingOptionsHolder.Singleton.Instance.Dispose();
+		}
+
+		/// <summary>
+		/// What a derived search tab searches instead of topologies: its options, its main
+		/// ordering, the Methods call that searches, the grid's column headers (null: hidden) and
+		/// the retrieve items of the grid's context menu.
+		/// </summary>
+		internal virtual ISearchOptions Options
+		{
+			get { return TTDSearchOptionsHolder.Singleton.Instance; }
+		}
+
+		internal virtual IOrderingAdapter MainOrdering
+		{
+			get { return new MainTTDSearchOrderingAdapter(); }
+		}
+
+		protected virtual Action<Control, string, Guid, string, string, int, int, int, bool, int, bool, Action<int, IEnumerable<object[]>>> SearchMethod
+		{
+			get { return Methods.SearchTTD; }
+		}
+
+		protected virtual string[] Columns
+		{
+			get { return new string[] { null, "Topology" }; }
+		}
+
+		protected virtual ToolStripItem[] CreateRetrieveMenuItems()
+		{
+			// Index retrieval is hidden rather than disabled for users who are not connected and
+			// registered.
+			indexMenuItem_ = Methods.CreateMenuItem("Retrieve Index(es)", indexMenu_Click, new Binding("Visible", indexMenuVisible_, indexMenuVisible_.PropertyName));
+			occurrenceMenuItem_ = Methods.CreateMenuItem("Retrieve Occurrence(s)", occurrenceMenu_Click);
+			relationMenuItem_ = Methods.CreateMenuItem("Retrieve Relation(s)", relationMenu_Click);
+
+			return new ToolStripItem[] { indexMenuItem_, occurrenceMenuItem_, relationMenuItem_ };
 		}
 
 		private void InitializePropertyNotifications()
@@ -614,11 +649,7 @@ namespace IXRARIO.Expert.Remote
 		private void InitializeContextMenuItems()
 		{
 			copyMenuItem_ = Methods.CreateMenuItem("Copy", copyMenu_Click);
-			// Index retrieval is hidden rather than disabled for users who are not connected and
-			// registered.
-			indexMenuItem_ = Methods.CreateMenuItem("Retrieve Index(es)", indexMenu_Click, new Binding("Visible", indexMenuVisible_, indexMenuVisible_.PropertyName));
-			occurrenceMenuItem_ = Methods.CreateMenuItem("Retrieve Occurrence(s)", occurrenceMenu_Click);
-			relationMenuItem_ = Methods.CreateMenuItem("Retrieve Relation(s)", relationMenu_Click);
+			retrieveMenuItems_ = CreateRetrieveMenuItems();
 			selectAllMenuItem_ = Methods.CreateMenuItem("Select All", selectAllMenu_Click);
 
 			contextMenuItems_ = BuildContextMenuItems();
@@ -633,24 +664,19 @@ namespace IXRARIO.Expert.Remote
 		{
 			return new ToolStripItem[] {
 				copyMenuItem_,
-				new ToolStripSeparator(),
-				indexMenuItem_,
-				occurrenceMenuItem_,
-				relationMenuItem_
-			};
+				new ToolStripSeparator()
+			}.Concat(retrieveMenuItems_).ToArray();
 		}
 
 		private ToolStripItem[] BuildFullContextMenuItems()
 		{
 			return new ToolStripItem[] {
 				copyMenuItem_,
-				new ToolStripSeparator(),
-				indexMenuItem_,
-				occurrenceMenuItem_,
-				relationMenuItem_,
+				new ToolStripSeparator()
+			}.Concat(retrieveMenuItems_).Concat(new ToolStripItem[] {
 				new ToolStripSeparator(),
 				selectAllMenuItem_
-			};
+			}).ToArray();
 		}
 
 		private void InitializeStatusControls()
@@ -801,13 +827,13 @@ namespace IXRARIO.Expert.Remote
 
 		}
 
-		private string GetTTDCaption(bool connected)
+		protected virtual string GetTTDCaption(bool connected)
 		{
 			// The user name appears only in the connected caption and may be empty or null there.
 			return connected ? "RALLENOR TTD Service Client" + " - [" + userName_ + "]" : "RALLENOR TTD Service Client";
 		}
 
-		private string TrimSearchString(string input, DescribedTrimModes trimMode)
+		internal static string TrimSearchString(string input, DescribedTrimModes trimMode)
 		{
 			// Null or empty input is returned unchanged for every mode, as is any mode not listed
 			// below.

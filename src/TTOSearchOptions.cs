@@ -12,7 +12,7 @@ namespace IXRARIO.Expert.Remote
 	/// an assembly they share one settings file. That is why every key name here carries "TTO".
 	/// </summary>
 	[TypeConverter(typeof(PropertySorter))]
-	class TTOSearchOptions : IDisposable
+	class TTOSearchOptions : IDisposable, ISearchOptions
 	{
 		#region Private members
 

@@ -11,7 +11,7 @@ namespace IXRARIO.Expert.Remote
 	/// Dispose writes them back, so a change counts only if the object is disposed.
 	/// </summary>
 	[TypeConverter(typeof(PropertySorter))]
-	class TTRSearchOptions : IDisposable
+	class TTRSearchOptions : IDisposable, ISearchOptions
 	{
 		#region Private members
 

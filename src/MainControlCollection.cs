@@ -1,0 +1,18 @@
+using System;
+
+namespace IXRARIO.Expert.Remote
+{
+    /// <summary>
+    /// The tabs of the main control: the TTD Search and Compare controls that the base class
+    /// builds, then the TTO and TTR controls.
+    /// </summary>
+    internal class MainControlCollection : TTDControlCollection
+    {
+        public MainControlCollection(Guid parentID)
+            : base(parentID)
+        {
+            controlMapper_.Add(Constants.Controls.TTOControlID, new TTOControl(parentID));
+            controlMapper_.Add(Constants.Controls.TTRControlID, new TTRControl(parentID));
+        }
+    }
+}
