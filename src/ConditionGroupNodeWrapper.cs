@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace IXRARIO.Expert.Remote
 {
-    internal abstract class ConditionGroupNodeWrapper : BindableTreeNodeWrapper
+    internal class ConditionGroupNodeWrapper : BindableTreeNodeWrapper
     {
         /// <summary>
         /// The node text follows the group's DisplayedInfo through a one-way binding, so a

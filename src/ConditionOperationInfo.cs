@@ -29,6 +29,11 @@ namespace IXRARIO.Expert.Remote
         [Browsable(false)]
         public string DisplayedInfo { get { return GetDisplayedInfo(); } }
 
+        /// <summary>
+        /// A new condition of the same kind and values, with no subscriber of this one.
+        /// </summary>
+        public abstract ConditionOperationInfo Copy();
+
         public override IEnumerable<ConditionElement> GetNestedElements()
         {
             return Enumerable.Empty<ConditionElement>();

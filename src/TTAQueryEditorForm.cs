@@ -14,6 +14,65 @@ namespace IXRARIO.Expert.Remote
             InitializeComponent();
             groupButton.ShowSplit = true;
             conditionButton.ShowSplit = true;
+
+            // The tree is built from a copy of the query, so that Cancel leaves the query as it was.
+            AddNode(null, CreateNode(element));
+        }
+
+        /// <summary>
+        /// The edited query: the element of the tree's root, null for an empty tree.
+        /// </summary>
+        public ConditionElement Element
+        {
+            get { return treeView.Nodes.Count > 0 ? GetNodeWrapper(treeView.Nodes[0]).WrappedElement : null; }
+        }
+
+        private TreeNode CreateNode(ConditionElement element)
+        {
+            ConditionGroupInfo group = element as ConditionGroupInfo;
+
+            if (group == null)
+                return element == null ? null : new ConditionNodeWrapper(((ConditionOperationInfo)element).Copy());
+
+            TreeNode node = new ConditionGroupNodeWrapper(new ConditionGroupInfo { GroupLogic = group.GroupLogic });
+
+            foreach (ConditionElement nested in group.GetNestedElements())
+                Add2ConditionGroupNode(node, CreateNode(nested));
+            return node;
+        }
+
+        /// <summary>
+        /// Moves the selected node one place within its group, in the tree and in the group's
+        /// nested elements; at the first or last place nothing moves.
+        /// </summary>
+        private void MoveNode(int step)
+        {
+            TreeNode node = treeView.SelectedNode;
+
+            if (Object.ReferenceEquals(node, null)) return;
+
+            TreeNode parent = node.Parent;
+            TreeNodeCollection nodes = Object.ReferenceEquals(parent, null) ? treeView.Nodes : parent.Nodes;
+            int index = node.Index + step;
+
+            if (index < 0 || index >= nodes.Count) return;
+
+            nodes.RemoveAt(node.Index);
+            nodes.Insert(index, node);
+
+            if (!Object.ReferenceEquals(parent, null))
+            {
+                ConditionGroupInfo group = ((ConditionGroupNodeWrapper)parent).WrappedInfo;
+                group.RemoveNestedElementAt(index - step);
+                group.InsertNestedElement(index, GetNodeWrapper(node).WrappedElement);
+            }
+
+            treeView.SelectedNode = node;
+        }
+
+        private void AddCondition(ConditionOperationInfo condition)
+        {
+            AddNode(new ConditionNodeWrapper(condition));
         }
 
         /// <summary>
@@ -670,48 +729,72 @@ namespace IXRARIO.Expert.Remote
 
         private void conditionButton_Click(object sender, EventArgs args)
         {
+            AddCondition(new ChemicalElementConditionInfo());
         }
 
 
         private void elementMenuItem_Click(object sender, EventArgs args)
         {
+            AddCondition(new ChemicalElementConditionInfo());
         }
 
         private void oxidationMenuItem_Click(object sender, EventArgs args)
         {
+            AddCondition(new ConditionInfo<StandardRelationOperations, int>("Oxidation State", ConditionElementCategory.INTEGER_OPERATION, StandardRelationOperations.EQUAL_TO, 0));
         }
 
         private void coordNumberMenuItem_Click(object sender, EventArgs args)
         {
+            AddCondition(new ConditionInfo<StandardRelationOperations, int>("Coordination Number", ConditionElementCategory.INTEGER_OPERATION, StandardRelationOperations.EQUAL_TO, 0));
         }
 
         private void coordFigureMenuItem_Click(object sender, EventArgs args)
         {
+            AddCondition(new ConditionInfo<StringRelationOperations, string>("Coordination Figure", ConditionElementCategory.STRING_OPERATION, StringRelationOperations.EQUAL_TO, String.Empty));
         }
 
         private void coordPolihedraMenuItem_Click(object sender, EventArgs args)
         {
+            AddCondition(new ConditionInfo<StringRelationOperations, string>("Coordination Polyhedra", ConditionElementCategory.STRING_OPERATION, StringRelationOperations.EQUAL_TO, String.Empty));
         }
 
         private void rsdMenuItem_Click(object sender, EventArgs args)
         {
+            AddCondition(new ConditionInfo<StandardRelationOperations, double>("Rsd", ConditionElementCategory.DOUBLE_OPERATION, StandardRelationOperations.EQUAL_TO, 0.0));
         }
 
         private void diversityMenuItem_Click(object sender, EventArgs args)
         {
+            AddCondition(new ConditionInfo<StandardRelationOperations, double>("Diversity", ConditionElementCategory.DOUBLE_OPERATION, StandardRelationOperations.EQUAL_TO, 0.0));
         }
 
         private void moveUpButton_Click(object sender, EventArgs args)
         {
+            MoveNode(-1);
         }
 
         private void moveDownButton_Click(object sender, EventArgs args)
         {
+            MoveNode(1);
         }
 
         private void deleteButton_Click(object sender, EventArgs args)
-        {        
-        }        
+        {
+            TreeNode node = treeView.SelectedNode;
+
+            if (Object.ReferenceEquals(node, null)) return;
+
+            // The element leaves its group with the node, and the group is selected; a root
+            // leaves the tree.
+            TreeNode parent = node.Parent;
+
+            if (!Object.ReferenceEquals(parent, null))
+                ((ConditionGroupNodeWrapper)parent).WrappedInfo.RemoveNestedElement(GetNodeWrapper(node).WrappedElement);
+
+            node.Remove();
+            treeView.SelectedNode = parent;
+            SetNodeProperties(parent);
+        }
                
         private void treeView_AfterSelect(object sender, TreeViewEventArgs args)
         {

@@ -20,7 +20,7 @@ namespace IXRARIO.Expert.Remote
             return visitor;
         }
 
-        private static object DynamicVisitable(IVisitable visitable)
+        private static dynamic DynamicVisitable(IVisitable visitable)
         {
             return visitable;
         }
@@ -29,7 +29,7 @@ namespace IXRARIO.Expert.Remote
         /// A null argument has no run-time type, so overload choice for it falls back to the
         /// binder's null rules.
         /// </summary>
-        private static object DynamicArgument(object argument)
+        private static dynamic DynamicArgument(object argument)
         {
             return argument;
         }

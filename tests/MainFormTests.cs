@@ -24,7 +24,7 @@ namespace IXRARIO.Tests
             MainForm form = Open();
             Ui.Run(() =>
             {
-                Assert.Equal(new[] { "Search", "Compare", "TTO", "TTR" }, Ui.Find<TabStrip>(form, "tabStrip").Items.Cast<ToolStripItem>().Select(i => i.Text));
+                Assert.Equal(new[] { "Search", "Compare", "TTO", "TTR", "TTA" }, Ui.Find<TabStrip>(form, "tabStrip").Items.Cast<ToolStripItem>().Select(i => i.Text));
                 Assert.Equal(new[] { "File", "Tools", "Help" }, form.MainMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text.Replace("&", "")));
             });
             SelectTab(form, "Compare");
