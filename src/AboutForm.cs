@@ -20,12 +20,12 @@ namespace IXRARIO.Expert.Remote
         public void InitializeInfo()
         {
             Assembly assembly = typeof(AboutForm).Assembly;
-            AssemblyDescriptionAttribute description = (AssemblyDescriptionAttribute)Attribute.GetCustomAttribute(assembly, typeof(AssemblyDescriptionAttribute));
+            string product = ((AssemblyProductAttribute)Attribute.GetCustomAttribute(assembly, typeof(AssemblyProductAttribute))).Product;
 
-            Text = string.Format("About {0}", Application.ProductName);
-            productLabel.Text = Application.ProductName;
-            versionLabel.Text = string.Format("Version {0}", Application.ProductVersion);
-            descriptionLabel.Text = description != null ? description.Description : string.Empty;
+            Text = string.Format("About {0}", product);
+            productLabel.Text = product;
+            versionLabel.Text = string.Format("Version {0}", ((AssemblyInformationalVersionAttribute)Attribute.GetCustomAttribute(assembly, typeof(AssemblyInformationalVersionAttribute))).InformationalVersion);
+            descriptionLabel.Text = ((AssemblyDescriptionAttribute)Attribute.GetCustomAttribute(assembly, typeof(AssemblyDescriptionAttribute))).Description;
         }
 
         private void InitializeComponent()

@@ -85,9 +85,9 @@ namespace IXRARIO.Expert.Remote
     /// <returns></returns>
     protected virtual int GetPageEnd()
     {
-      // On the last page the end is position plus tail, which assumes the tail page is the one
-      // shown; e.g. 25 items, limit 10, position 20 gives end 25.
-      return IsLastPage ? currentPosition_ + tail_ : currentPosition_ + limit_;
+      // On the last page the end is the total, whether that page is short or full; e.g. 25
+      // items, limit 10, position 20 gives end 25, and 20 items at position 10 give end 20.
+      return IsLastPage ? totalCount_ : currentPosition_ + limit_;
     }
 
     /// <summary>

@@ -427,6 +427,7 @@ namespace IXRARIO.Expert.Remote
 
             managementMenuEnabled_.ResetProperty();
             indexMenuVisible_.ResetProperty();            
+            navigationEnabled_.ResetProperty();
         }
 
         private void UpdateMainCaption()
@@ -929,9 +930,9 @@ namespace IXRARIO.Expert.Remote
         private string GetTTDCaption(bool connected)
         {
             if (connected)
-                return "RALLENOR TTD Service Client" + " - [" + userName_ + "]";
+                return Constants.DEFAULT_TTD_CAPTION + " - [" + userName_ + "]";
             else
-                return "RALLENOR TTD Service Client";
+                return Constants.DEFAULT_TTD_CAPTION;
         }
         #endregion
 

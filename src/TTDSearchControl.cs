@@ -830,7 +830,7 @@ namespace IXRARIO.Expert.Remote
 		protected virtual string GetTTDCaption(bool connected)
 		{
 			// The user name appears only in the connected caption and may be empty or null there.
-			return connected ? "RALLENOR TTD Service Client" + " - [" + userName_ + "]" : "RALLENOR TTD Service Client";
+			return connected ? Constants.DEFAULT_TTD_CAPTION + " - [" + userName_ + "]" : Constants.DEFAULT_TTD_CAPTION;
 		}
 
 		internal static string TrimSearchString(string input, DescribedTrimModes trimMode)
@@ -940,6 +940,7 @@ namespace IXRARIO.Expert.Remote
 			// Update menu and information
 			managementMenuEnabled_.ResetProperty();
 			indexMenuVisible_.ResetProperty();
+			navigationEnabled_.ResetProperty();
 		}
 
 		private void UpdateMainCaption()

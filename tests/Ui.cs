@@ -76,13 +76,19 @@ namespace IXRARIO.Tests
             return WaitFor(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => text == null || f.Text == text));
         }
 
+        /// <summary>The message box shown, or null; run on the UI thread.</summary>
+        public static Form OpenMessageBox()
+        {
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+        }
+
         /// <summary>Waits for a message box, returns its text and closes it.</summary>
         public static string CloseMessageBox()
         {
-            Form box = WaitFor(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm"));
+            Form box = WaitFor(OpenMessageBox);
             return Run(() =>
             {
-                string text = string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text).Concat(new[] { (string)Field(box, "msgbox_text") }));
+                string text = (string)Field(box, "msgbox_text");
                 box.Close();
                 return text;
             });
@@ -103,8 +109,8 @@ namespace IXRARIO.Tests
             return null;
         }
 
-        /// <summary>Clicks a menu item found by its path of texts, '&amp;' left out.</summary>
-        public static void ClickMenu(ToolStripItemCollection items, params string[] path)
+        /// <summary>The menu item found by its path of texts, '&amp;' left out.</summary>
+        public static ToolStripMenuItem MenuItem(ToolStripItemCollection items, params string[] path)
         {
             ToolStripMenuItem item = null;
             foreach (string text in path)
@@ -112,7 +118,12 @@ namespace IXRARIO.Tests
                 item = items.OfType<ToolStripMenuItem>().Single(i => i.Text.Replace("&", "") == text);
                 items = item.DropDownItems;
             }
-            item.PerformClick();
+            return item;
+        }
+
+        public static void ClickMenu(ToolStripItemCollection items, params string[] path)
+        {
+            MenuItem(items, path).PerformClick();
         }
     }
 }
