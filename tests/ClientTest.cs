@@ -17,6 +17,7 @@ namespace IXRARIO.Tests
         internal readonly RemoteServicesHost StandIn;
         internal readonly string Url;
         internal readonly MainForm Form;
+        private UserInformation lastUser_ = null;
 
         protected ClientTest()
         {
@@ -50,6 +51,7 @@ namespace IXRARIO.Tests
             Ui.Post(() => Ui.Find<Button>(dialog, "acceptButton").PerformClick());
             string error = Ui.WaitFor(() => dialog.IsDisposed || !dialog.Visible ? "" : Ui.OpenMessageBox() != null ? "box" : null) == "box" ? Ui.CloseMessageBox() : null;
             if (error != null) Ui.Run(() => dialog.Close());
+            else lastUser_ = Ui.Run(() => (UserInformation)GlobalPropertiesHolder.Instance[Constants.GlobalProperties.UserInfoID].Value);
             return error;
         }
 
@@ -62,6 +64,12 @@ namespace IXRARIO.Tests
         internal bool MenuEnabled(params string[] path)
         {
             return Ui.Run(() => Ui.MenuItem(Form.MainMenuStrip.Items, path).Enabled);
+        }
+
+        /// <summary>The connection the client signed in with last.</summary>
+        internal System.Guid LastConnectionID
+        {
+            get { return lastUser_.ConnectionID; }
         }
 
         internal string Caption

@@ -20,6 +20,78 @@ namespace IXRARIO.Tests
             Assert.EndsWith(" - [alice]", Caption);
             Assert.False(MenuEnabled("File", "Connect"));
             Assert.True(MenuEnabled("File", "Disconnect"));
+            Assert.False(MenuEnabled("Tools", "Management"));
+        }
+
+        [Fact]
+        public void DisconnectSignsOutAndClearsTheGrid()
+        {
+            Connect();
+            MainFormTests.SelectTab(Form, "Search");
+            DataGridView grid = Ui.Run(() => Ui.Find<DataGridView>(Form, "dataGridView"));
+            Ui.Run(() => Ui.Find<TextBox>(Form, "searchTextBox").Text = "dia");
+            Ui.Run(() => Ui.Find<Button>(Form, "searchButton").PerformClick());
+            Ui.WaitFor(() => grid.Rows.Count > 0);
+
+            ClickMenu("File", "Disconnect");
+            Ui.WaitFor(() => Status[0] == "Disconnected");
+            Assert.Equal(0, Ui.Run(() => grid.Rows.Count));
+            Assert.Equal(Constants.DEFAULT_TTD_CAPTION, Caption);
+            Assert.True(MenuEnabled("File", "Connect"));
+            Assert.False(MenuEnabled("File", "Disconnect"));
+        }
+
+        [Fact]
+        public void ExitSignsOutFirstWhenConnected()
+        {
+            Connect();
+            ClickMenu("File", "Exit");
+            Ui.WaitFor(() => Form.IsDisposed);
+            // The connection is closed: the stand-in rejects it now.
+            using (SOAPAuthClient client = new SOAPAuthClient(Url))
+                Assert.Equal("Invalid connection.", Assert.Throws<System.Exception>(() => client.Logout(LastConnectionID, "test")).Message);
+        }
+
+        [Fact]
+        public void ExitClosesAtOnceWhenNotConnected()
+        {
+            ClickMenu("File", "Exit");
+            Ui.WaitFor(() => Form.IsDisposed);
+        }
+
+        [Fact]
+        public void UpdatePasswordChangesTheNextSignIn()
+        {
+            StandIn.Register("bob");
+            Connect("bob", "builder");
+            Assert.True(MenuEnabled("Tools", "Management"));
+            ClickMenu("Tools", "Management", "Update Password");
+            EditUserForm dialog = Ui.WaitForForm<EditUserForm>();
+
+            // The form's own checks and the service's error keep it open.
+            Assert.Equal("Current password cannot be empty.", Accept(dialog, "", "mason", "mason"));
+            Assert.Equal("New and confirmed password mismatch.", Accept(dialog, "builder", "mason", "masom"));
+            Assert.Equal("Invalid current password.", Accept(dialog, "wrong", "mason", "mason"));
+            Assert.Null(Accept(dialog, "builder", "mason", "mason"));
+
+            ClickMenu("File", "Disconnect");
+            Ui.WaitFor(() => Status[0] == "Disconnected");
+            Assert.Equal("Invalid account or password.", Connect("bob", "builder"));
+            Assert.Null(Connect("bob", "mason"));
+        }
+
+        /// <summary>Fills the password form and presses OK; returns the message shown, or null when it closed.</summary>
+        private static string Accept(EditUserForm dialog, string current, string password, string confirmed)
+        {
+            Ui.Run(() =>
+            {
+                Ui.Find<TextBox>(dialog, "currentTokenTextBox").Text = current;
+                Ui.Find<TextBox>(dialog, "newTokenTextBox").Text = password;
+                Ui.Find<TextBox>(dialog, "confirmedTokenTextBox").Text = confirmed;
+            });
+            Ui.Post(() => Ui.Find<Button>(dialog, "acceptButton").PerformClick());
+            string shown = Ui.WaitFor(() => dialog.IsDisposed || !dialog.Visible ? "closed" : Ui.OpenMessageBox() != null ? "box" : null);
+            return shown == "box" ? Ui.CloseMessageBox() : null;
         }
 
         [Fact]
