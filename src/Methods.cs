@@ -210,7 +210,8 @@ namespace IXRARIO.Expert.Remote
 		public static void CopyClipboardContent(DataGridView gridView)
 		{
 			if (object.ReferenceEquals(gridView, null)) throw new ArgumentNullException("gridView");
-			if (0 >= gridView.GetCellCount(DataGridViewElementStates.Selected)) return;
+			// Under Mono the cells of selected rows do not count as selected in GetCellCount.
+			if (0 >= gridView.SelectedCells.Count) return;
 
 			try
 			{

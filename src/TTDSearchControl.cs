@@ -827,10 +827,18 @@ namespace IXRARIO.Expert.Remote
 
 		}
 
-		protected virtual string GetTTDCaption(bool connected)
+		/// <summary>
+		/// The tab's caption, followed by the user name when connected.
+		/// </summary>
+		protected virtual string Caption
+		{
+			get { return Constants.DEFAULT_TTD_CAPTION; }
+		}
+
+		private string GetTTDCaption(bool connected)
 		{
 			// The user name appears only in the connected caption and may be empty or null there.
-			return connected ? Constants.DEFAULT_TTD_CAPTION + " - [" + userName_ + "]" : Constants.DEFAULT_TTD_CAPTION;
+			return connected ? Caption + " - [" + userName_ + "]" : Caption;
 		}
 
 		internal static string TrimSearchString(string input, DescribedTrimModes trimMode)

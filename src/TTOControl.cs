@@ -66,9 +66,9 @@ namespace IXRARIO.Expert.Remote
             TTOOrderingOptionsHolder.Singleton.Instance.Dispose();
         }
 
-        protected override string GetTTDCaption(bool connected)
+        protected override string Caption
         {
-            return connected ? Constants.DEFAULT_TTO_CAPTION + " - [" + userName_ + "]" : Constants.DEFAULT_TTO_CAPTION;
+            get { return Constants.DEFAULT_TTO_CAPTION; }
         }
 
         protected override ToolStripItem[] CreateRetrieveMenuItems()

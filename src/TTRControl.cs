@@ -66,9 +66,9 @@ namespace IXRARIO.Expert.Remote
             TTROrderingOptionsHolder.Singleton.Instance.Dispose();
         }
 
-        protected override string GetTTDCaption(bool connected)
+        protected override string Caption
         {
-            return connected ? Constants.DEFAULT_TTR_CAPTION + " - [" + userName_ + "]" : Constants.DEFAULT_TTR_CAPTION;
+            get { return Constants.DEFAULT_TTR_CAPTION; }
         }
 
         protected override ToolStripItem[] CreateRetrieveMenuItems()

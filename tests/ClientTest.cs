@@ -1,10 +1,13 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using IXRARIO.Expert.Remote;
 using IXRARIO.Stubs;
+using Xunit;
 
 namespace IXRARIO.Tests
 {
@@ -87,6 +90,72 @@ namespace IXRARIO.Tests
         {
             ToolStripControlHost host = item as ToolStripControlHost;
             return host == null ? item.Text : ((ToolStrip)host.Control).Items[2].Text;
+        }
+
+        /// <summary>The options shown in the property grid.</summary>
+        internal T Options<T>()
+        {
+            return Ui.Run(() => (T)Ui.Find<PropertyGrid>(Form, "propertyGrid").SelectedObject);
+        }
+
+        /// <summary>Searches the search tab for the text; waits for rows or a message box.</summary>
+        internal static DataGridView Search(TTDSearchControl control, string text)
+        {
+            DataGridView grid = (DataGridView)Ui.Field(control, "dataGridView");
+            Ui.Run(() => { grid.Rows.Clear(); ((TextBox)Ui.Field(control, "searchTextBox")).Text = text; });
+            Ui.Post(() => ((Button)Ui.Field(control, "searchButton")).PerformClick());
+            Ui.WaitFor(() => grid.Rows.Count > 0 || Ui.OpenMessageBox() != null);
+            return grid;
+        }
+
+        /// <summary>Clicks the search tab's retrieve menu item (by its place) and waits for the form it opens.</summary>
+        internal static T Retrieve<T>(TTDSearchControl control, int item) where T : Form
+        {
+            Ui.Post(() => ((ToolStripItem[])Ui.Field(control, "retrieveMenuItems_"))[item].PerformClick());
+            return Ui.WaitForForm<T>();
+        }
+
+        /// <summary>Clicks a button of the owner's page navigator (0 first, 1 previous, 3 next, 4 last); waits for rows.</summary>
+        internal static void Navigate(object owner, int button)
+        {
+            DataGridView grid = (DataGridView)Ui.Field(owner, "dataGridView");
+            Ui.Run(() => { grid.Rows.Clear(); ((ToolStrip)Ui.Field(owner, "dataNavigator_")).Items[button].PerformClick(); });
+            Ui.WaitFor(() => grid.Rows.Count > 0);
+        }
+
+        /// <summary>Clicks the column's header as the mouse does.</summary>
+        internal static void ClickHeader(DataGridView grid, int column)
+        {
+            MethodInfo click = typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic);
+            Ui.Run(() => click.Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(column, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) }));
+        }
+
+        internal static void SelectRows(DataGridView grid, params int[] rows)
+        {
+            Ui.Run(() => { grid.ClearSelection(); foreach (int row in rows) grid.Rows[row].Selected = true; });
+        }
+
+        /// <summary>The values of the grid's column, top down.</summary>
+        internal static string[] Cells(DataGridView grid, int column)
+        {
+            return Ui.Run(() => grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value, CultureInfo.InvariantCulture)).ToArray());
+        }
+
+        /// <summary>
+        /// Select All then Copy of the owner's grid menu; asserts that the clipboard has the rows
+        /// (Mono also copies the hidden columns, at the start of each line).
+        /// </summary>
+        internal static void AssertSelectAllCopies(object owner, params string[] rows)
+        {
+            string[] lines = Ui.Run(() =>
+            {
+                ((ToolStripItem)Ui.Field(owner, "selectAllMenuItem_")).PerformClick();
+                ((ToolStripItem)Ui.Field(owner, "copyMenuItem_")).PerformClick();
+                return Clipboard.GetText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            });
+            Assert.Equal(rows.Length, lines.Length);
+            for (int i = 0; i < rows.Length; i++)
+                Assert.EndsWith(rows[i], lines[i]);
         }
     }
 }

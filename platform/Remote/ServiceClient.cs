@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
+using System.Threading;
 
 namespace IXRARIO.Platform.Remote
 {
@@ -12,10 +13,16 @@ namespace IXRARIO.Platform.Remote
     {
         private readonly ChannelFactory<TChannel> factory_;
         private readonly List<ICommunicationObject> channels_ = new List<ICommunicationObject>();
+        private readonly SynchronizationContext context_ = SynchronizationContext.Current;
 
+        /// <summary>
+        /// Until Dispose the thread runs without its SynchronizationContext: under Mono a call made
+        /// on a UI thread may wait forever for a continuation posted to that thread.
+        /// </summary>
         protected ServiceClient(ChannelFactory<TChannel> factory)
         {
             factory_ = factory;
+            SynchronizationContext.SetSynchronizationContext(null);
         }
 
         protected TChannel CreateWrappedChannel()
@@ -31,6 +38,7 @@ namespace IXRARIO.Platform.Remote
                 Close(channel);
             channels_.Clear();
             Close(factory_);
+            SynchronizationContext.SetSynchronizationContext(context_);
         }
 
         private static void Close(ICommunicationObject item)
