@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Net;
@@ -73,6 +74,17 @@ namespace IXRARIO.Tests
         internal System.Guid LastConnectionID
         {
             get { return lastUser_.ConnectionID; }
+        }
+
+        /// <summary>Sets an option of the property grid from its text, as typed or picked there.</summary>
+        internal void SetOption(string displayName, string text)
+        {
+            Ui.Run(() =>
+            {
+                object options = Ui.Find<PropertyGrid>(Form, "propertyGrid").SelectedObject;
+                PropertyDescriptor property = TypeDescriptor.GetProperties(options).Cast<PropertyDescriptor>().Single(p => p.DisplayName == displayName);
+                property.SetValue(options, property.Converter.ConvertFromString(text));
+            });
         }
 
         internal string Caption

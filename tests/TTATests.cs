@@ -76,8 +76,8 @@ namespace IXRARIO.Tests
                 Click(editor, "acceptButton");
             });
 
-            Ui.WaitFor(() => !Application.OpenForms.OfType<TTAQueryEditorForm>().Any());
             TTAControl control = Ui.Run(() => (TTAControl)Ui.Find<TreeView>(form, "queryTreeView").Parent);
+            Ui.WaitFor(() => control.Query);
             Ui.Run(() =>
             {
                 ConditionGroupInfo query = (ConditionGroupInfo)control.Query;
