@@ -59,6 +59,7 @@ namespace IXRARIO.Expert.Remote
             }
             else
             {
+                SetSize(0);
                 ControlToHide.Visible = true;
                 state_ = SplitterState.Expanding;
                 ResizeParentForm(expandedSize_);
@@ -73,10 +74,11 @@ namespace IXRARIO.Expert.Remote
                 FinishState();
         }
 
-        protected override void OnClick(EventArgs e)
+        protected override void OnMouseClick(MouseEventArgs e)
         {
-            base.OnClick(e);
-            ToggleState();
+            base.OnMouseClick(e);
+            // Under Mono a drag ends in a click as well; only a click let go on the splitter toggles.
+            if (ClientRectangle.Contains(e.Location)) ToggleState();
         }
 
         protected override void OnPaint(PaintEventArgs e)
