@@ -72,6 +72,10 @@ namespace IXRARIO.Tests
         {
             File.WriteAllLines(path_, topologies.Select(t => t.Replace(' ', '\t')));
             ClickMenu("File", "Open");
+            // On a machine where it has not been used yet, Mono's file dialog first says that its
+            // start folder (the desktop) does not exist.
+            if (Ui.WaitFor(() => Ui.OpenMessageBox() != null ? "box" : Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "DialogForm") ? "dialog" : null) == "box")
+                Ui.CloseMessageBox();
             Form dialog = Ui.WaitFor(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm"));
             Ui.Post(() =>
             {
