@@ -44,15 +44,6 @@ namespace IXRARIO.Expert.Remote
 
         public override ConditionOperationInfo Copy()
         {
-            ConditionInfo<TOperation, TValue> copy = CreateCopy();
-
-            copy.operation_ = operation_;
-            copy.value_ = value_;
-            return copy;
-        }
-
-        protected virtual ConditionInfo<TOperation, TValue> CreateCopy()
-        {
             return new ConditionInfo<TOperation, TValue>(Name, GetElementCategory(), operation_, value_);
         }
 
@@ -77,9 +68,9 @@ namespace IXRARIO.Expert.Remote
             set { base.Value = value; }
         }
 
-        protected override ConditionInfo<BooleanRelationOperations, string> CreateCopy()
+        public override ConditionOperationInfo Copy()
         {
-            return new ChemicalElementConditionInfo();
+            return new ChemicalElementConditionInfo { Operation = Operation, Value = Value };
         }
     }
 

@@ -305,6 +305,21 @@ namespace IXRARIO.Expert.Remote
 			graphics.DrawString(string.Format("{0}", rowIndex + 1), rowHeaderFont, SystemBrushes.ControlText, cellBounds, rowHeaderFormat);
 		}
 
+		/// <summary>
+		/// Sets one column per header; a null header is a hidden column.
+		/// </summary>
+		public static void SetColumns(DataGridView gridView, string[] headers, DataGridViewCellStyle headerStyle)
+		{
+			gridView.ColumnCount = headers.Length;
+
+			for (int index = 0; index < headers.Length; index++)
+			{
+				gridView.Columns[index].Visible = headers[index] != null;
+				gridView.Columns[index].HeaderText = headers[index];
+				gridView.Columns[index].HeaderCell.Style = headerStyle;
+			}
+		}
+
 		public static void SortColumn(DataGridView gridView, IOrderingAdapter ordering, int columnIndex)
 		{
 			if (object.ReferenceEquals(gridView, null)) throw new ArgumentNullException("gridView");

@@ -791,7 +791,7 @@ namespace IXRARIO.Expert.Remote
                     nodeDataGridView.TopLeftHeaderCell.Style = headerStyle;
                     // One column per header must match the length of each values array from the
                     // service.
-                    SetColumns(nodeDataGridView, nodeColumns_, headerStyle);
+                    Methods.SetColumns(nodeDataGridView, nodeColumns_, headerStyle);
 
                     // Node DataGridView Row(s)
                     dataCollection.ForEach(1, (index, values) => nodeDataGridView.Rows.Add(values));
@@ -861,7 +861,7 @@ namespace IXRARIO.Expert.Remote
             indexDataGridView.TopLeftHeaderCell.Style = headerStyle;
             // One column per header must match the length of each index values array. Column 0
             // is hidden and is read back as the Guid in indexNodeMenu_Click.
-            SetColumns(indexDataGridView, indexColumns_, headerStyle);
+            Methods.SetColumns(indexDataGridView, indexColumns_, headerStyle);
 
             // Index DataGridView Row(s)
             dataCollection.ForEach(1, (index, values) => indexDataGridView.Rows.Add(values));
@@ -873,21 +873,6 @@ namespace IXRARIO.Expert.Remote
             indexNavigationEnabled_.ResetProperty();
         }
         
-        /// <summary>
-        /// Sets one column per header; a null header is a hidden column.
-        /// </summary>
-        internal static void SetColumns(DataGridView gridView, String[] headers, DataGridViewCellStyle headerStyle)
-        {
-            gridView.ColumnCount = headers.Length;
-
-            for (int index = 0; index < headers.Length; index++)
-            {
-                gridView.Columns[index].Visible = headers[index] != null;
-                gridView.Columns[index].HeaderText = headers[index];
-                gridView.Columns[index].HeaderCell.Style = headerStyle;
-            }
-        }
-
         #endregion
 
         #region Public API

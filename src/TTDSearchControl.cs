@@ -450,7 +450,7 @@ namespace IXRARIO.Expert.Remote
 						dataGridView.TopLeftHeaderCell.Style = style;
 
 						// [0] hidden identifier, then the columns shown
-						TTDIndexesFormEx.SetColumns(dataGridView, Columns, style);
+						Methods.SetColumns(dataGridView, Columns, style);
 
 						dataCollection.ForEach(1, (index, values) => dataGridView.Rows.Add(values));
 						// The page is sorted locally by the same zero-based column the server
