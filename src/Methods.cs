@@ -215,7 +215,10 @@ namespace IXRARIO.Expert.Remote
 
 			try
 			{
-				Clipboard.SetDataObject(gridView.GetClipboardContent());
+				// Mono's GetClipboardContent keeps the hidden columns: the visible cells are copied as the grid shows them.
+				Clipboard.SetDataObject(string.Join("\r\n", gridView.SelectedCells.Cast<DataGridViewCell>().Where(cell => cell.Visible)
+					.GroupBy(cell => cell.RowIndex).OrderBy(row => row.Key)
+					.Select(row => string.Join("\t", row.OrderBy(cell => cell.OwningColumn.DisplayIndex).Select(cell => Convert.ToString(cell.FormattedValue))))));
 			}
 			catch (ExternalException)
 			{
@@ -223,6 +226,25 @@ namespace IXRARIO.Expert.Remote
 			}
 		}
 
+		/// <summary>
+		/// Under Mono a right mouse-down selects the clicked row alone, as a left one does; a right-click
+		/// on a selected row keeps the whole selection for the context menu. Hooked before the menu's handler.
+		/// </summary>
+		/// <param name="gridView">The row-selecting grid whose CellMouseClick shows a context menu</param>
+		public static void KeepSelectionOnRightClick(DataGridView gridView)
+		{
+			DataGridViewRow[] selection = null;
+			gridView.CellMouseDown += delegate(object sender, DataGridViewCellMouseEventArgs args)
+			{
+				bool keep = MouseButtons.Right == args.Button && 0 <= args.RowIndex && gridView.Rows[args.RowIndex].Selected;
+				selection = keep ? gridView.SelectedRows.Cast<DataGridViewRow>().ToArray() : null;
+			};
+			gridView.CellMouseClick += delegate
+			{
+				if (selection != null) System.Array.ForEach(selection, row => row.Selected = true);
+				selection = null;
+			};
+		}
 		public static void ShowCellContextMenu(DataGridView gridView, MouseButtons button, int rowIndex, int columnIndex, Point location, ToolStripItem[] contextMenuItems, ToolStripItem[] fullContextMenuItems)
 		{
 			if (object.ReferenceEquals(gridView, null)) throw new ArgumentNullException("gridView");
@@ -247,6 +269,8 @@ namespace IXRARIO.Expert.Remote
 			else
 				menuStrip.Items.AddRange(fullContextMenuItems);
 
+			// Under Mono an item moved into a later strip is neither drawn nor clickable unless the closed strip lets go of it.
+			menuStrip.Closed += delegate { menuStrip.Items.Clear(); };
 			menuStrip.Show(gridView, point);
 		}
 		public static void ShowRowContextMenu(DataGridView gridView, MouseButtons button, int rowIndex, Point location, ToolStripItem[] contextMenuItems, ToolStripItem[] fullContextMenuItems)
@@ -272,6 +296,8 @@ namespace IXRARIO.Expert.Remote
 			else
 				menuStrip.Items.AddRange(fullContextMenuItems);
 
+			// Under Mono an item moved into a later strip is neither drawn nor clickable unless the closed strip lets go of it.
+			menuStrip.Closed += delegate { menuStrip.Items.Clear(); };
 			menuStrip.Show(gridView, point);
 		}
 		public static void DrawRowIndex(DataGridView gridView, Graphics graphics, Rectangle rowBounds, int rowIndex)

@@ -254,6 +254,7 @@ namespace IXRARIO.Expert.Remote
             this.indexDataGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.indexDataGridView.Size = new System.Drawing.Size(665, 236);
             this.indexDataGridView.TabIndex = 1;
+            Methods.KeepSelectionOnRightClick(this.indexDataGridView);
             this.indexDataGridView.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.indexDataGridView_CellMouseClick);
             this.indexDataGridView.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.indexDataGridView_ColumnHeaderMouseClick);
             this.indexDataGridView.RowPostPaint += new System.Windows.Forms.DataGridViewRowPostPaintEventHandler(this.indexDataGridView_RowPostPaint);
@@ -364,6 +365,7 @@ namespace IXRARIO.Expert.Remote
             this.nodeDataGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.nodeDataGridView.Size = new System.Drawing.Size(665, 127);
             this.nodeDataGridView.TabIndex = 1;
+            Methods.KeepSelectionOnRightClick(this.nodeDataGridView);
             this.nodeDataGridView.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.nodeDataGridView_CellMouseClick);
             this.nodeDataGridView.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.nodeDataGridView_ColumnHeaderMouseClick);
             this.nodeDataGridView.RowPostPaint += new System.Windows.Forms.DataGridViewRowPostPaintEventHandler(this.nodeDataGridView_RowPostPaint);

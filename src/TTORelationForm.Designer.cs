@@ -63,6 +63,7 @@ namespace IXRARIO.Expert.Remote
 			this.dataGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
 			this.dataGridView.Size = new System.Drawing.Size(486, 304);
 			this.dataGridView.TabIndex = 4;
+			Methods.KeepSelectionOnRightClick(this.dataGridView);
 			this.dataGridView.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView_CellMouseClick);
 			this.dataGridView.RowPostPaint += new System.Windows.Forms.DataGridViewRowPostPaintEventHandler(this.dataGridView_RowPostPaint);
 			// 

@@ -265,6 +265,7 @@ namespace IXRARIO.Expert.Remote
             this.dataGridView.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dataGridView.Size = new Size(694, 406);
             this.dataGridView.TabIndex = 5;
+            Methods.KeepSelectionOnRightClick(this.dataGridView);
             this.dataGridView.CellMouseClick += new DataGridViewCellMouseEventHandler(this.dataGridView_CellMouseClick);
             this.dataGridView.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.dataGridView_ColumnHeaderMouseClick);
             this.dataGridView.RowPostPaint += new DataGridViewRowPostPaintEventHandler(this.dataGridView_RowPostPaint);

@@ -154,8 +154,8 @@ namespace IXRARIO.Tests
         }
 
         /// <summary>
-        /// Select All then Copy of the owner's grid menu; asserts that the clipboard has the rows
-        /// (Mono also copies the hidden columns, at the start of each line).
+        /// Select All then Copy of the owner's grid menu; asserts that the clipboard has the rows,
+        /// their visible cells tab-separated.
         /// </summary>
         internal static void AssertSelectAllCopies(object owner, params string[] rows)
         {
@@ -165,9 +165,7 @@ namespace IXRARIO.Tests
                 ((ToolStripItem)Ui.Field(owner, "copyMenuItem_")).PerformClick();
                 return Clipboard.GetText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
             });
-            Assert.Equal(rows.Length, lines.Length);
-            for (int i = 0; i < rows.Length; i++)
-                Assert.EndsWith(rows[i], lines[i]);
+            Assert.Equal(rows, lines);
         }
     }
 }

@@ -225,8 +225,8 @@ namespace IXRARIO.Tests
                 Assert.False(((ToolStripMenuItem)Ui.Field(Tab, "indexMenuItem_")).Available); // for registered users only
                 ((ToolStripMenuItem)Ui.Field(Tab, "copyMenuItem_")).PerformClick();
             });
-            // A line a row, ending with the name (Mono copies the hidden ID column too).
-            Assert.Equal(new[] { "dia", "Dia-b" }, Ui.Run(() => Clipboard.GetText()).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Split('\t').Last()));
+            // A line a row, its visible cells without the hidden ID column.
+            Assert.Equal(new[] { "dia", "Dia-b" }, Ui.Run(() => Clipboard.GetText()).Split(new[] { "\r\n" }, StringSplitOptions.None));
         }
 
         [Fact]

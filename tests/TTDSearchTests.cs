@@ -184,7 +184,52 @@ namespace IXRARIO.Tests
             Ui.Run(() => Clipboard.SetText("-"));
             ClickItem(tab_, "copyMenuItem_");
             string text = Ui.WaitFor(() => Clipboard.GetText() != "-" ? Clipboard.GetText() : null);
-            Assert.Equal(new[] { "dia", "dian" }, text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(line => line.Split('\t').Last()));
+            Assert.Equal(new[] { "dia", "dian" }, text.Split(new[] { "\r\n" }, StringSplitOptions.None));
+        }
+
+        /// <summary>Right-clicks the row as the mouse does: the grid gets the button's press and release messages.</summary>
+        private static void RightClick(DataGridView grid, int row)
+        {
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+            Ui.Run(() =>
+            {
+                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(1, row, false);
+                IntPtr point = (IntPtr)(((cell.Top + 5) << 16) | (cell.Left + 5));
+                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x0204, (IntPtr)0x0002, point) });
+                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x0205, IntPtr.Zero, point) });
+            });
+        }
+
+        [Fact]
+        public void RightClickOnASelectedRowKeepsTheSelectionAndShowsTheWholeMenuEachTime()
+        {
+            Connect();
+            Search("d");
+            WaitForColumn(grid_, 1, "dia", "Dia-b", "dian");
+            ToolStripItem copy = (ToolStripItem)Ui.Field(tab_, "copyMenuItem_");
+            Ui.Run(() => grid_.SelectAll());
+            for (int showing = 0; showing < 2; showing++)
+            {
+                RightClick(grid_, 2);
+                Ui.Run(() =>
+                {
+                    Assert.Equal(3, grid_.SelectedRows.Count);
+                    ContextMenuStrip menu = (ContextMenuStrip)copy.Owner;
+                    Assert.True(menu.Visible);
+                    Assert.DoesNotContain((ToolStripItem)Ui.Field(tab_, "selectAllMenuItem_"), menu.Items.Cast<ToolStripItem>());
+                    Assert.All(menu.Items.Cast<ToolStripItem>().Where(item => item.Available), item => Assert.Same(menu, item.GetCurrentParent()));
+                    menu.Close();
+                });
+            }
+
+            // A right-click off the selection selects the clicked row alone.
+            Ui.Run(() => grid_.ClearSelection());
+            RightClick(grid_, 1);
+            Ui.Run(() =>
+            {
+                Assert.Equal(new[] { 1 }, grid_.SelectedRows.Cast<DataGridViewRow>().Select(row => row.Index));
+                ((ContextMenuStrip)copy.Owner).Close();
+            });
         }
 
         [Fact]
