@@ -296,8 +296,6 @@ namespace IXRARIO.Expert.Remote
 			else
 				menuStrip.Items.AddRange(fullContextMenuItems);
 
-			// Under Mono an item moved into a later strip is neither drawn nor clickable unless the closed strip lets go of it.
-			menuStrip.Closed += delegate { menuStrip.Items.Clear(); };
 			menuStrip.Show(gridView, point);
 		}
 		public static void DrawRowIndex(DataGridView gridView, Graphics graphics, Rectangle rowBounds, int rowIndex)

@@ -52,8 +52,7 @@ namespace IXRARIO.Expert.Remote
 		}
 
 		/// <summary>
-		/// What gets copied follows the grid's ClipboardCopyMode, which is set to leave out the
-		/// header text.
+		/// Copies the selected rows' visible cells, without the header text.
 		/// </summary>
 		private void copyMenu_Click(Object sender, EventArgs args)
 		{
