@@ -433,7 +433,8 @@ namespace IXRARIO.Expert.Remote
             this.propertyGrid.Location = new System.Drawing.Point(327, 17);
             this.propertyGrid.Margin = new System.Windows.Forms.Padding(3, 3, 0, 3);
             this.propertyGrid.Name = "propertyGrid";
-            this.overarchingTableLayoutPanel.SetRowSpan(this.propertyGrid, 2);
+            // Spanning the Add buttons' AutoSize row too, the grid's height went to that row under Mono and left the tree none.
+            this.overarchingTableLayoutPanel.SetRowSpan(this.propertyGrid, 1);
             this.propertyGrid.Size = new System.Drawing.Size(273, 312);
             this.propertyGrid.TabIndex = 5;
             this.propertyGrid.ToolbarVisible = false;

@@ -101,5 +101,26 @@ namespace IXRARIO.Tests
                 form.Close();
             });
         }
+
+        [Fact]
+        public void EditorOpensWithItsTreeAndButtonsLaidOut()
+        {
+            MainForm form = MainFormTests.Open();
+            MainFormTests.SelectTab(form, "TTA");
+            TTAQueryEditorForm editor = OpenEditor(form);
+            Ui.Run(() =>
+            {
+                // The property grid spanning the tree's row and the Add buttons' row leaves the tree its row.
+                TreeView tree = (TreeView)Ui.Field(editor, "treeView");
+                Assert.True(tree.Height > editor.ClientSize.Height / 2, "tree height " + tree.Height);
+                foreach (string name in new[] { "moveUpButton", "moveDownButton", "deleteButton" })
+                {
+                    Button button = (Button)Ui.Field(editor, name);
+                    Assert.True(button.Height >= 20 && button.Bottom <= button.Parent.Height, name + " " + button.Bounds + " in " + button.Parent.Size);
+                }
+                editor.Close();
+                form.Close();
+            });
+        }
     }
 }
