@@ -96,7 +96,7 @@ namespace IXRARIO.Expert.Remote
 
         public object UserInfo
         {
-            get { return new UserInformation(connectionID_, userName_, false); }
+            get { return new UserInformation(connectionID_, userName_, userRegistered_); }
             set
             {
                 UserInformation info = value as UserInformation;
@@ -105,6 +105,7 @@ namespace IXRARIO.Expert.Remote
 
                 connectionID_ = info.ConnectionID;
                 userName_ = info.Name;
+                userRegistered_ = info.UserRegistered;
                 UpdateCaption();
             }
         }
@@ -189,6 +190,7 @@ namespace IXRARIO.Expert.Remote
         private bool connected_ = false;
         private Guid connectionID_ = Guid.Empty;
         private string userName_ = null;
+        private bool userRegistered_ = false;
         private ConditionElement query_ = null;
     }
 }

@@ -433,7 +433,8 @@ namespace IXRARIO.Expert.Remote
 
         private void UpdateMainCaption()
         {
-            if (!connected_ || Guid.Empty.Equals(connectionID_) || string.IsNullOrEmpty(userName_))
+            // Only the shown tab, the one in the main window, sets the main caption.
+            if (Parent == null || !connected_ || Guid.Empty.Equals(connectionID_) || string.IsNullOrEmpty(userName_))
                 return;
 
             InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.MainCaptionID].Value = GetTTDCaption(connected_);

@@ -954,7 +954,8 @@ namespace IXRARIO.Expert.Remote
 
 		private void UpdateMainCaption()
 		{
-			if (connected_ && (!Guid.Empty.Equals(connectionID_) && !string.IsNullOrEmpty(userName_)))
+			// Only the shown tab, the one in the main window, sets the main caption.
+			if (Parent != null && connected_ && (!Guid.Empty.Equals(connectionID_) && !string.IsNullOrEmpty(userName_)))
 			{
 				// Update main caption
 				GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.MainCaptionID].Value = GetTTDCaption(connected_);

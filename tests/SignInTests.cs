@@ -94,6 +94,33 @@ namespace IXRARIO.Tests
             return shown == "box" ? Ui.CloseMessageBox() : null;
         }
 
+        /// <summary>Writes the tab's user back to the shared property, as its binding does when focus leaves the tab.</summary>
+        private static void WriteBackUser(System.Guid tab)
+        {
+            Ui.Run(() => ((Control)MainControlsHolder.Instance[tab]).DataBindings["UserInfo"].WriteValue());
+        }
+
+        [Fact]
+        public void OnlyTheShownTabSetsTheCaption()
+        {
+            MainFormTests.SelectTab(Form, "TTO");
+            Connect();
+            Assert.Equal(Constants.DEFAULT_TTO_CAPTION + " - [alice]", Caption);
+            WriteBackUser(Constants.Controls.TTOControlID);
+            Assert.Equal(Constants.DEFAULT_TTO_CAPTION + " - [alice]", Caption);
+        }
+
+        [Fact]
+        public void TheTTATabKeepsTheRegisteredFlag()
+        {
+            StandIn.Register("bob");
+            Connect("bob", "builder");
+            MainFormTests.SelectTab(Form, "TTA");
+            WriteBackUser(Constants.Controls.TTAControlID);
+            MainFormTests.SelectTab(Form, "TTO");
+            Assert.True(MenuEnabled("Tools", "Management"));
+        }
+
         [Fact]
         public void AboutShowsNameAndVersion()
         {
