@@ -99,7 +99,8 @@ namespace IXRARIO.Expert.Remote
                 isSelected_ = value;
                 Checked = value;
                 ForeColor = value ? SelectedTextColor : SystemColors.ControlText;
-                if (value && SelectedFont != null) Font = SelectedFont;
+                // A tab not selected takes its strip's font again.
+                Font = value && SelectedFont != null ? SelectedFont : null;
                 // The tab reads, and is measured, in the direction of its strip.
                 if (Owner != null) TextDirection = Owner.TextDirection;
 

@@ -31,6 +31,8 @@ namespace IXRARIO.Tests
             Ui.Run(() =>
             {
                 Assert.IsType<TTDCompareOptions>(Ui.Find<PropertyGrid>(form, "propertyGrid").SelectedObject);
+                // Only the selected tab shows the selected font.
+                Assert.Equal(new[] { "Compare" }, Ui.Find<TabStrip>(form, "tabStrip").Items.OfType<TabStripButton>().Where(b => b.Font == b.SelectedFont).Select(b => b.Text));
                 Assert.Contains("Co&mpare", form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.Cast<ToolStripItem>()).Select(i => i.Text));
                 form.Close();
             });
