@@ -21,8 +21,9 @@ namespace IXRARIO.Stubs
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
     internal sealed partial class StandInService : ISOAPAuthService, ISOAPTTDService, ISOAPTTOService, ISOAPTTRService
     {
+        // Text in the order the client's grid sorts a column: string.Compare in the current culture.
         private static readonly IComparer<object> fieldComparer_ = Comparer<object>.Create((a, b) =>
-            a is string || a is Guid ? string.CompareOrdinal(Convert.ToString(a), Convert.ToString(b)) : Comparer<object>.Default.Compare(a, b));
+            a is string || a is Guid ? string.Compare(Convert.ToString(a), Convert.ToString(b)) : Comparer<object>.Default.Compare(a, b));
 
         private readonly StandInData data_;
         private readonly Dictionary<Guid, string> connections_ = new Dictionary<Guid, string>();

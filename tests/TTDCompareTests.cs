@@ -156,13 +156,13 @@ namespace IXRARIO.Tests
             Start("bob", "builder", 2);
             Open("a T4 C6 E2 V1", "b T6 C8 E3 V2", "c T6 C8 E3 V3");
             Compare("1 - 2 / 4 record(s); 1 / 2 page(s).");
-            Assert.Equal(new[] { "Dia-b", "SQL-c" }, Names);
+            Assert.Equal(new[] { "dia", "Dia-b" }, Names);
             object transferID = Ui.Field(Tab, "transferID_");
 
             ToolStripNavigator navigator = (ToolStripNavigator)Ui.Field(Tab, "dataNavigator_");
             Ui.Run(() => navigator.Items[3].PerformClick());
             Ui.WaitFor(() => navigator.NavigationText == "3 - 4 / 4 record(s); 2 / 2 page(s).");
-            Assert.Equal(new[] { "dia", "sql" }, Names);
+            Assert.Equal(new[] { "sql", "SQL-c" }, Names);
             Assert.Equal(transferID, Ui.Field(Tab, "transferID_"));
         }
 

@@ -138,14 +138,17 @@ namespace IXRARIO.Tests
             Search(" ");
             Ui.WaitFor(() => grid_.Rows.Count == 10);
             Assert.Equal("1 - 10 / 28 record(s); 1 / 3 page(s).", NavigationText);
+            // The pages continue one another in the order the grid sorts each page.
+            Assert.Equal(new[] { "acs", "ana", "bcu", "cbo", "cds", "crb", "dia", "Dia-b", "dian", "fau" }, Column(grid_, 1));
 
             Navigate(tab_, "dataNavigator_", "moveNextButton_");
             Ui.WaitFor(() => NavigationText == "11 - 20 / 28 record(s); 2 / 3 page(s).");
+            Assert.Equal(new[] { "fcu", "hcb", "lon", "lta", "mog", "mtn", "nbo", "NBO-x", "pcu", "Pcu-h" }, Column(grid_, 1));
             // The rows are numbered from the page start.
             Assert.Equal(11, Ui.Run(() => ((ToolStripNavigator)Ui.Field(tab_, "dataNavigator_")).NavigationInfo.PageStart));
             Navigate(tab_, "dataNavigator_", "moveLastButton_");
             Ui.WaitFor(() => NavigationText == "21 - 28 / 28 record(s); 3 / 3 page(s).");
-            Assert.Equal(new[] { "nbo", "pcu", "qtz", "rhr", "sod", "sql", "srs", "ths" }, Column(grid_, 1));
+            Assert.Equal(new[] { "qtz", "rhr", "sod", "sql", "SQL-c", "Sqlite", "srs", "ths" }, Column(grid_, 1));
             Navigate(tab_, "dataNavigator_", "movePreviousButton_");
             Ui.WaitFor(() => NavigationText == "11 - 20 / 28 record(s); 2 / 3 page(s).");
             Navigate(tab_, "dataNavigator_", "moveFirstButton_");
@@ -168,7 +171,7 @@ namespace IXRARIO.Tests
             Ui.Run(() => ordering.ServerDescending = true);
             SetOption("Trim spaces", "All");
             Search(" ");
-            WaitForColumn(grid_, 1, "ths", "srs", "sql", "sod", "rhr", "qtz", "pcu", "nbo", "mtn", "mog");
+            WaitForColumn(grid_, 1, "ths", "srs", "Sqlite", "SQL-c", "sql", "sod", "rhr", "qtz", "Pcu-h", "pcu");
         }
 
         [Fact]

@@ -57,8 +57,8 @@ namespace IXRARIO.Tests
             // asks for the clusters in order: the first page has K1 only.
             ClickHeader(grid, 2);
             ClickHeader(grid, 2);
-            Assert.Equal(new[] { "ISO-70", "iso-1" }, Cells(grid, 1));
-            Assert.Equal(new[] { "K2", "K1" }, Cells(grid, 2));
+            Assert.Equal(new[] { "ISO-7", "ISO-70" }, Cells(grid, 1));
+            Assert.Equal(new[] { "K3", "K2" }, Cells(grid, 2));
             Search(control_, "iso");
             Assert.Equal(new[] { "K1", "K1", "K1", "K1", "K1" }, Cells(grid, 2));
 
