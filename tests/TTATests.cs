@@ -110,7 +110,7 @@ namespace IXRARIO.Tests
             TTAQueryEditorForm editor = OpenEditor(form);
             Ui.Run(() =>
             {
-                // The property grid spanning the tree's row and the Add buttons' row leaves the tree its row.
+                // At the editor's own size the tree's row keeps its height, and the buttons beside it show whole.
                 TreeView tree = (TreeView)Ui.Field(editor, "treeView");
                 Assert.True(tree.Height > editor.ClientSize.Height / 2, "tree height " + tree.Height);
                 foreach (string name in new[] { "moveUpButton", "moveDownButton", "deleteButton" })
