@@ -6,7 +6,11 @@ namespace IXRARIO.Expert.Remote
 
         protected override void Dispose(bool disposing)
         {
-            MainControlsHolder.Instance.Dispose();
+            // Only on Dispose, not from the finalizer, and only once Initialize has made the holder.
+            if (disposing && MainControlsHolder.Singleton != null)
+            {
+                MainControlsHolder.Instance.Dispose();
+            }
 
             if (disposing && (components != null))
             {

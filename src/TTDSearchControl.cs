@@ -950,6 +950,7 @@ namespace IXRARIO.Expert.Remote
 			managementMenuEnabled_.ResetProperty();
 			indexMenuVisible_.ResetProperty();
 			navigationEnabled_.ResetProperty();
+			navigationInfo_.ResetProperty();
 		}
 
 		private void UpdateMainCaption()

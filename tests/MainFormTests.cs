@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using IXRARIO.Expert.Remote;
 using Xunit;
@@ -43,6 +44,13 @@ namespace IXRARIO.Tests
                 Assert.IsType<TTDCompareOptions>(Ui.Find<PropertyGrid>(again, "propertyGrid").SelectedObject);
                 Assert.True(Ui.Find<TabStrip>(again, "tabStrip").Items.OfType<TabStripButton>().Single(b => b.IsSelected).Text == "Compare");
                 again.Close();
+            });
+
+            // A main control disposed before its Initialize, as at a fresh start, leaves the holder alone.
+            Ui.Run(() =>
+            {
+                typeof(MainControlsHolder).GetProperty("Singleton", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).SetValue(null, null);
+                new MainControl(System.Guid.NewGuid()).Dispose();
             });
         }
     }

@@ -120,6 +120,9 @@ namespace IXRARIO.Tests
             Ui.Run(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Ui.Field(tab_, "searchTextBox"), new object[] { new KeyEventArgs(Keys.Return) }));
             WaitForColumn(grid_, 1, "SQL-c", "Sqlite");
             Assert.Equal("1 - 2 / 2 record(s).", NavigationText);
+            // A registered flag that comes after the search shows the page numbers too.
+            Ui.Run(() => GlobalPropertiesHolder.Instance[Constants.GlobalProperties.UserInfoID].Value = new UserInformation(LastConnectionID, "alice", true));
+            Ui.WaitFor(() => NavigationText == "1 - 2 / 2 record(s); 1 / 1 page(s).");
 
             Type("zz");
             ClickMenu("Tools", "Search");
