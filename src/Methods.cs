@@ -155,8 +155,8 @@ namespace IXRARIO.Expert.Remote
 			BindableStripButton stripButton = new BindableStripButton();
 			stripButton.DataBindings.Add(binding); stripButton.Click += clickHandler;
 			
-			using (System.IO.MemoryStream stream = new System.IO.MemoryStream(Convert.FromBase64String(imageData)))
-			{ stripButton.Image = Image.FromStream(stream); }
+			// The stream stays open: Image.FromStream needs it for the image's lifetime.
+			stripButton.Image = Image.FromStream(new System.IO.MemoryStream(Convert.FromBase64String(imageData)));
 
 			return stripButton;
 		}
@@ -270,7 +270,8 @@ namespace IXRARIO.Expert.Remote
 				menuStrip.Items.AddRange(fullContextMenuItems);
 
 			// Under Mono an item moved into a later strip is neither drawn nor clickable unless the closed strip lets go of it.
-			menuStrip.Closed += delegate { menuStrip.Items.Clear(); };
+			// The strip is disposed once its Closed handling is done.
+			menuStrip.Closed += delegate { menuStrip.Items.Clear(); gridView.BeginInvoke(new MethodInvoker(menuStrip.Dispose)); };
 			menuStrip.Show(gridView, point);
 		}
 		public static void ShowRowContextMenu(DataGridView gridView, MouseButtons button, int rowIndex, Point location, ToolStripItem[] contextMenuItems, ToolStripItem[] fullContextMenuItems)
@@ -302,8 +303,8 @@ namespace IXRARIO.Expert.Remote
 		{
 			if (object.ReferenceEquals(gridView, null)) throw new ArgumentNullException("gridView");
 
-			Font rowHeaderFont = new Font(gridView.Font, FontStyle.Bold);
-			StringFormat rowHeaderFormat = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
+			using Font rowHeaderFont = new Font(gridView.Font, FontStyle.Bold);
+			using StringFormat rowHeaderFormat = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
 			Rectangle rowHeaderRect = new Rectangle(rowBounds.Left, rowBounds.Top, gridView.RowHeadersWidth, rowBounds.Height);
 
 			graphics.DrawString(string.Format("{0}", rowIndex + 1), rowHeaderFont, SystemBrushes.ControlText, rowHeaderRect, rowHeaderFormat);
@@ -312,8 +313,8 @@ namespace IXRARIO.Expert.Remote
 		{
 			if (object.ReferenceEquals(gridView, null)) throw new ArgumentNullException("gridView");
 
-			Font rowHeaderFont = new Font(gridView.Font, FontStyle.Bold);
-			StringFormat rowHeaderFormat = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
+			using Font rowHeaderFont = new Font(gridView.Font, FontStyle.Bold);
+			using StringFormat rowHeaderFormat = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
 			Rectangle rowHeaderRect = new Rectangle(rowBounds.Left, rowBounds.Top, gridView.RowHeadersWidth, rowBounds.Height);
 
 			graphics.DrawString(string.Format("{0}", rowIndex + offset), rowHeaderFont, SystemBrushes.ControlText, rowHeaderRect, rowHeaderFormat);
@@ -323,8 +324,8 @@ namespace IXRARIO.Expert.Remote
 			if (object.ReferenceEquals(gridView, null)) throw new ArgumentNullException("gridView");
 			if (0 <= rowIndex || 0 <= columnIndex) return;
 
-			Font rowHeaderFont = new Font(gridView.Font, FontStyle.Bold);
-			StringFormat rowHeaderFormat = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
+			using Font rowHeaderFont = new Font(gridView.Font, FontStyle.Bold);
+			using StringFormat rowHeaderFormat = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
 
 			graphics.DrawString(string.Format("{0}", rowIndex + 1), rowHeaderFont, SystemBrushes.ControlText, cellBounds, rowHeaderFormat);
 		}
@@ -490,7 +491,7 @@ namespace IXRARIO.Expert.Remote
 				int totalCount = default(int);
 				IEnumerable<object[]> result = null;
 
-				using (SOAPTTDClient client = new SOAPTTDClient(InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.ServiceURL))
+				using (SOAPTTDClient client = new SOAPTTDClient(serviceURL))
 					result = client.Compare(connectionID, transferID, machineName, options, resultOffset, resultLimit, fieldNumber, descending, out totalCount);
 
 				callback(totalCount, result);

@@ -220,8 +220,9 @@ namespace IXRARIO.Expert.Remote
       }
       else
       {
-        // With no tail the last page is a full page; 30 items, limit 10 gives position 20.
-        currentPosition_ = (totalCount_ - limit_);
+        // With no tail the last page is a full page; 30 items, limit 10 gives position 20. With
+        // no items it stays at offset.
+        currentPosition_ = Math.Max(offset_, totalCount_ - limit_);
         navigationCallback_(new NavigationEventArgs(currentPosition_, limit_, NavigationStep.LAST_PAGE));
       }
     }

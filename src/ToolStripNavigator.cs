@@ -138,13 +138,9 @@ namespace IXRARIO.Expert.Remote
     private ToolStripButton InitializeButton(string imageData, EventHandler clickHandler)
     {
       ToolStripButton ret = null;
-      // The stream is disposed right after loading; for PNG data Image.FromStream has decoded it
-      // by then, which is why the using block here does not break the image.
-      using (MemoryStream ms = new MemoryStream(Convert.FromBase64String(imageData)))
-      {
-        // Passing null as text gives an image-only button.
-        ret = new ToolStripButton(null, Image.FromStream(ms), clickHandler);
-      }
+      // The stream stays open: Image.FromStream needs it for the image's lifetime.
+      // Passing null as text gives an image-only button.
+      ret = new ToolStripButton(null, Image.FromStream(new MemoryStream(Convert.FromBase64String(imageData))), clickHandler);
       return ret;
     }
 
@@ -200,6 +196,7 @@ namespace IXRARIO.Expert.Remote
 
       //Setup navigation manager
       navigationManager_ = new NavigationManager(OnNavigation);
+      RefreshNavigationButtons();
     }
     #endregion
 

@@ -45,7 +45,8 @@ namespace IXRARIO.Expert.Remote
 		{
 			// Fills only the invalidated region with BackColor; a semi-transparent BackColor lets
 			// the background show through.
-			args.Graphics.FillRectangle(new SolidBrush(BackColor), args.ClipRectangle);
+			using (SolidBrush brush = new SolidBrush(BackColor))
+				args.Graphics.FillRectangle(brush, args.ClipRectangle);
 		}
 		#endregion
 
