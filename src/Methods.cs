@@ -368,14 +368,14 @@ namespace IXRARIO.Expert.Remote
 		{
 			if (object.ReferenceEquals(encoding, null)) throw new ArgumentNullException("encoding");
 
-			MD5 mD5MD5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
+			MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
 			byte[] bytes = encoding.GetBytes(input);
-			byte[] hash = mD5MD5.ComputeHash(bytes);
+			byte[] hash = md5.ComputeHash(bytes);
 
 			return Convert.ToString(new System.Guid(hash));
 		}
 		
-		public static bool TrySerialize(object obj, out byte[] value)
+		public static bool TrySerialize(object source, out byte[] value)
 		{
 			value = null;
 			bool result = false;
@@ -385,7 +385,7 @@ namespace IXRARIO.Expert.Remote
 				using (MemoryStream stream = new System.IO.MemoryStream())
 				{
 					BinaryFormatter formatter = new BinaryFormatter();
-					formatter.Serialize(stream, obj);
+					formatter.Serialize(stream, source);
 					value = stream.ToArray();
 					result = true;
 				}
@@ -395,7 +395,7 @@ namespace IXRARIO.Expert.Remote
 			return result;
 		}
 
-		public static string GetStringBinaryFromat(string input)
+		public static string GetStringBinaryFormat(string input)
 		{
 			string result = default(string);
 			using (MemoryStream stream = new MemoryStream())
@@ -473,7 +473,7 @@ namespace IXRARIO.Expert.Remote
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				using (SOAPAuthClient client = new SOAPAuthClient(serviceURL))
-					client.UpdateToken(connectionID, Methods.GetStringMD5Hash(System.Text.Encoding.ASCII, currentToken), Methods.GetStringBinaryFromat(newToken), machineName);
+					client.UpdateToken(connectionID, Methods.GetStringMD5Hash(System.Text.Encoding.ASCII, currentToken), Methods.GetStringBinaryFormat(newToken), machineName);
 
 				owner.DialogResult = DialogResult.OK;
 				owner.Close();
