@@ -247,7 +247,7 @@ namespace IXRARIO.Expert.Remote
 				TTDSearchOptionsHolder.Singleton.Instance.RetrieveResultLimit,
 				TTDSearchOrderingOptionsHolder.Singleton.Instance.IndexColumnNumber + 1,
 				TTDSearchOrderingOptionsHolder.Singleton.Instance.IndexServerDescending,
-				DelegateHelper.FromAction2<int, IEnumerable<object[]>>(new Action<int, IEnumerable<object[]>>((totalCount, dataCollection) => {
+				DelegateHelper.FromAction2<int, IEnumerable<object[]>>((totalCount, dataCollection) => {
 					// A count below 1 shows a message and opens no form.
 					if (totalCount < 1)
 					{
@@ -261,7 +261,7 @@ namespace IXRARIO.Expert.Remote
 						form.AddContent(totalCount, dataCollection);
 						form.ShowDialog(this);
 					}
-				})));
+				}));
 		}
 
 		private void editUserMenu_Click(object sender, EventArgs args)
@@ -314,7 +314,7 @@ namespace IXRARIO.Expert.Remote
 				TTDSearchOptionsHolder.Singleton.Instance.RetrieveResultLimit,
 				TTDSearchOrderingOptionsHolder.Singleton.Instance.OccurrenceColumnNumber + 1,
 				TTDSearchOrderingOptionsHolder.Singleton.Instance.OccurrenceServerDescending,
-				DelegateHelper.FromAction2<int, IEnumerable<object[]>>(new Action<int, IEnumerable<object[]>>((totalCount, dataCollection) => {
+				DelegateHelper.FromAction2<int, IEnumerable<object[]>>((totalCount, dataCollection) => {
 					if (totalCount < 1)
 					{
 						// No user-right objects
@@ -327,7 +327,7 @@ namespace IXRARIO.Expert.Remote
 						form.AddContent(totalCount, dataCollection);
 						form.ShowDialog(this);
 					}
-				})));
+				}));
 		}
 
 		private void relationMenu_Click(object sender, EventArgs args)
@@ -358,7 +358,7 @@ namespace IXRARIO.Expert.Remote
 				TTDSearchOptionsHolder.Singleton.Instance.RetrieveResultLimit,
 				TTDSearchOrderingOptionsHolder.Singleton.Instance.RelationColumnNumber + 1,
 				TTDSearchOrderingOptionsHolder.Singleton.Instance.RelationServerDescending,
-				DelegateHelper.FromAction2<int, IEnumerable<object[]>>(new Action<int, IEnumerable<object[]>>((totalCount, dataCollection) => {
+				DelegateHelper.FromAction2<int, IEnumerable<object[]>>((totalCount, dataCollection) => {
 					if (totalCount < 1)
 					{
 						// No user-right objects
@@ -371,7 +371,7 @@ namespace IXRARIO.Expert.Remote
 						form.AddContent(totalCount, dataCollection);
 						form.ShowDialog(this);
 					}
-				})));
+				}));
 		}
 
 		private void selectAllMenu_Click(object sender, EventArgs args)
@@ -410,7 +410,7 @@ namespace IXRARIO.Expert.Remote
 				Options.IgnoreCase,
 				MainOrdering.ColumnNumber + 1,
 				MainOrdering.ServerDescending,
-				DelegateHelper.FromAction2<int, IEnumerable<object[]>>(new Action<int, IEnumerable<object[]>>((totalCount, dataCollection) => {
+				DelegateHelper.FromAction2<int, IEnumerable<object[]>>((totalCount, dataCollection) => {
 					// Rows are cleared on every result, including empty ones, so a failed page
 					// never shows stale data.
 					dataGridView.Rows.Clear();
@@ -463,14 +463,14 @@ namespace IXRARIO.Expert.Remote
 
 					// Update navigation status
 					navigationEnabled_.ResetProperty();
-				})));
+				}));
 		}
 
 		#endregion // DataNavigator Event Handler
 
 		#region DataGridView Event Handler
 
-		private void searchComboBox_TextChanged(object sender, EventArgs args)
+		private void searchTextBox_TextChanged(object sender, EventArgs args)
 		{
 			// Update search menu status
 			searchEnabled_.ResetProperty();
@@ -810,7 +810,7 @@ namespace IXRARIO.Expert.Remote
 			this.searchTextBox.Name = "searchTextBox";
 			this.searchTextBox.Size = new System.Drawing.Size(305, 20);
 			this.searchTextBox.TabIndex = 3;
-			this.searchTextBox.TextChanged += new System.EventHandler(this.searchComboBox_TextChanged);
+			this.searchTextBox.TextChanged += new System.EventHandler(this.searchTextBox_TextChanged);
 			this.searchTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.searchTextBox_KeyDown);
 			// 
 			// TTDSearchControl
@@ -858,13 +858,13 @@ namespace IXRARIO.Expert.Remote
 					return input.TrimEnd();
 
 				// Removes only the spaces between the first and last non-space characters and
-				// keeps the outer whitespace. For example, "  a b c " gives trimString "a b c" and
-				// inputString "abc", so the result is "  abc ".
+				// keeps the outer whitespace. For example, "  a b c " gives trimmed "a b c" and
+				// withoutSpaces "abc", so the result is "  abc ".
 				case DescribedTrimModes.INSIDE:   // Inside trim
 					{
-						string trimString = input.TrimStart().TrimEnd();
-						string inputString = trimString.Replace(" ", string.Empty);
-						return input.Replace(trimString, inputString);
+						string trimmed = input.TrimStart().TrimEnd();
+						string withoutSpaces = trimmed.Replace(" ", string.Empty);
+						return input.Replace(trimmed, withoutSpaces);
 					}
 
 				case DescribedTrimModes.LEFT_RIGHT:   // Left/Right trim
