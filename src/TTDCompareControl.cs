@@ -768,7 +768,7 @@ namespace IXRARIO.Expert.Remote
 
         private void dataNavigator_Navigation(object sender, NavigationEventArgs args)
         {
-            Action<Guid> transferTTDTopologies = delegate(Guid transferID)
+            Action<Guid> storeTransferID = delegate(Guid transferID)
                 {
                     transferID_ = transferID;
                 };
@@ -781,7 +781,7 @@ namespace IXRARIO.Expert.Remote
                     InstanceHolder<Singleton<TTDCompareOptionsHolder, TTDCompareOptions>, TTDCompareOptionsHolder, TTDCompareOptions>.Singleton.Instance, args.Position, args.PageSize,
                     InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.MainColumnNumber + 1,
                     InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.MainServerDescending,
-                    DelegateHelper.FromAction1<Guid>(transferTTDTopologies), DelegateHelper.FromAction2<int, IEnumerable<object[]>>(fillDataGrid));
+                    DelegateHelper.FromAction1<Guid>(storeTransferID), DelegateHelper.FromAction2<int, IEnumerable<object[]>>(fillDataGrid));
             else
                 BeginInvoke(DelegateHelper.FromAction11<Control, string, Guid, Guid, string, TTDCompareOptions, int, int, int, bool, Action<int, IEnumerable<object[]>>>(Methods.CompareTTD),
                     this, InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.ServiceURL, connectionID_, transferID_, Environment.MachineName, 
