@@ -34,23 +34,23 @@ namespace IXRARIO.Expert.Remote
         Application.Run(new MainForm());
       else
       {
-        //Restart p with admin rights
-        ProcessStartInfo pi = new ProcessStartInfo();
-        pi.UseShellExecute = true;
-        pi.WorkingDirectory = Environment.CurrentDirectory;
-        pi.FileName = Application.ExecutablePath;
+        // Restart with admin rights
+        ProcessStartInfo startInfo = new ProcessStartInfo();
+        startInfo.UseShellExecute = true;
+        startInfo.WorkingDirectory = Environment.CurrentDirectory;
+        startInfo.FileName = Application.ExecutablePath;
         // The "runas" verb with UseShellExecute asks the shell for elevation; this process then
         // returns without showing the form.
-        pi.Verb = "runas";
+        startInfo.Verb = "runas";
         try
         {
-          Process.Start(pi);
+          Process.Start(startInfo);
         }
-        catch(Exception except)
+        catch(Exception exception)
         { 
           // If the user declines the elevation prompt, Process.Start throws, the message is shown,
           // and the application exits.
-          MessageBox.Show(except.Message, "TORIS Client Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+          MessageBox.Show(exception.Message, "TORIS Client Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
       }
     }
