@@ -24,7 +24,7 @@ namespace IXRARIO.Expert.Remote
             this.tokenLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.currentTokenLabel = new System.Windows.Forms.Label();
             this.currentTokenTextBox = new System.Windows.Forms.TextBox();
-            this.newTokenLlabel = new System.Windows.Forms.Label();
+            this.newTokenLabel = new System.Windows.Forms.Label();
             this.newTokenTextBox = new System.Windows.Forms.TextBox();
             this.confirmedTokenLabel = new System.Windows.Forms.Label();
             this.confirmedTokenTextBox = new System.Windows.Forms.TextBox();
@@ -100,7 +100,7 @@ namespace IXRARIO.Expert.Remote
             this.tokenLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 0F));
             this.tokenLayoutPanel.Controls.Add(this.currentTokenLabel, 1, 0);
             this.tokenLayoutPanel.Controls.Add(this.currentTokenTextBox, 2, 0);
-            this.tokenLayoutPanel.Controls.Add(this.newTokenLlabel, 1, 2);
+            this.tokenLayoutPanel.Controls.Add(this.newTokenLabel, 1, 2);
             this.tokenLayoutPanel.Controls.Add(this.newTokenTextBox, 2, 2);
             this.tokenLayoutPanel.Controls.Add(this.confirmedTokenLabel, 1, 3);
             this.tokenLayoutPanel.Controls.Add(this.confirmedTokenTextBox, 2, 3);
@@ -135,16 +135,16 @@ namespace IXRARIO.Expert.Remote
             this.currentTokenTextBox.TabIndex = 1;
             this.currentTokenTextBox.UseSystemPasswordChar = true;
             // 
-            // newTokenLlabel
+            // newTokenLabel
             // 
-            this.newTokenLlabel.AutoSize = true;
-            this.newTokenLlabel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.newTokenLlabel.Location = new System.Drawing.Point(3, 46);
-            this.newTokenLlabel.Name = "newTokenLlabel";
-            this.newTokenLlabel.Size = new System.Drawing.Size(93, 26);
-            this.newTokenLlabel.TabIndex = 2;
-            this.newTokenLlabel.Text = "New password:";
-            this.newTokenLlabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.newTokenLabel.AutoSize = true;
+            this.newTokenLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.newTokenLabel.Location = new System.Drawing.Point(3, 46);
+            this.newTokenLabel.Name = "newTokenLabel";
+            this.newTokenLabel.Size = new System.Drawing.Size(93, 26);
+            this.newTokenLabel.TabIndex = 2;
+            this.newTokenLabel.Text = "New password:";
+            this.newTokenLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // newTokenTextBox
             // 
@@ -252,7 +252,7 @@ namespace IXRARIO.Expert.Remote
         private System.Windows.Forms.TableLayoutPanel tokenLayoutPanel;
         private System.Windows.Forms.Label currentTokenLabel;
         private System.Windows.Forms.TextBox currentTokenTextBox;
-        private System.Windows.Forms.Label newTokenLlabel;
+        private System.Windows.Forms.Label newTokenLabel;
         private System.Windows.Forms.TextBox newTokenTextBox;
         private System.Windows.Forms.Label confirmedTokenLabel;
         private System.Windows.Forms.TextBox confirmedTokenTextBox;

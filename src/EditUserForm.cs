@@ -44,7 +44,7 @@ namespace IXRARIO.Expert.Remote
                 minMaxInfo.ptMinTrackSize.X = this.MinimumSize.Width;
                 minMaxInfo.ptMinTrackSize.Y = this.MinimumSize.Height;
                 // Set max height
-                minMaxInfo.ptMaxTrackSize.Y = maxHeght_;
+                minMaxInfo.ptMaxTrackSize.Y = maxHeight_;
                 // Pass the structure back to message.LParam
                 Marshal.StructureToPtr(minMaxInfo, message.LParam, true);
             }
@@ -54,7 +54,7 @@ namespace IXRARIO.Expert.Remote
             base.WndProc(ref message);
         }
 
-        private int maxHeght_ = 0;
+        private int maxHeight_ = 0;
 
         #endregion
  
@@ -70,7 +70,7 @@ namespace IXRARIO.Expert.Remote
            
             // Captured after InitializeComponent, so the cap equals the designed height. The user
             // can widen the dialog but never make it taller.
-            maxHeght_ = Height;
+            maxHeight_ = Height;
            
             accountTextBox.Text = userName_;
         }
