@@ -121,11 +121,11 @@ namespace IXRARIO.Expert.Remote
         {
             try
             {
-                // 0) Validate
+                // Validate the three passwords
                 ValidateCurrentToken(currentTokenTextBox.Text, newTokenTextBox.Text, confirmedTokenTextBox.Text);
                 ValidateNewToken(currentTokenTextBox.Text, newTokenTextBox.Text, confirmedTokenTextBox.Text);
                 ValidateConfirmedToken(currentTokenTextBox.Text, newTokenTextBox.Text, confirmedTokenTextBox.Text);
-                // 1) Do invoke
+                // Send the password change to the service
                 BeginInvoke(DelegateHelper.FromAction6<Form, string, Guid, string, string, string>(Methods.UpdatePassword), this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, currentTokenTextBox.Text, newTokenTextBox.Text, Environment.MachineName);
             }
             catch (Exception ex)
