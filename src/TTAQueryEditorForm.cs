@@ -281,11 +281,11 @@ namespace IXRARIO.Expert.Remote
         private ToolStripMenuItem oxidationMenuItem;
         private ToolStripMenuItem coordNumberMenuItem;
         private ToolStripMenuItem coordFigureMenuItem;
-        private ToolStripSeparator seaparatorMenuItem;
+        private ToolStripSeparator groupSeparator;
         private ToolStripMenuItem notOrMenuItem;
         private ToolStripSeparator conditionSeparator1;
-        private ToolStripMenuItem coordPolihedraMenuItem;
-        private ToolStripSeparator toolStripMenuItem2;
+        private ToolStripMenuItem coordPolyhedraMenuItem;
+        private ToolStripSeparator conditionSeparator2;
         private ToolStripMenuItem rsdMenuItem;
         private ToolStripMenuItem diversityMenuItem;
 
@@ -311,7 +311,7 @@ namespace IXRARIO.Expert.Remote
             this.groupMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.andMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.orMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.seaparatorMenuItem = new System.Windows.Forms.ToolStripSeparator();
+            this.groupSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.notAndMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.notOrMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.conditionButton = new SplitButton();
@@ -321,8 +321,8 @@ namespace IXRARIO.Expert.Remote
             this.coordNumberMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.coordFigureMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.conditionSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-            this.coordPolihedraMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripSeparator();
+            this.coordPolyhedraMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.conditionSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.rsdMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.diversityMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.okCancelPanel = new System.Windows.Forms.TableLayoutPanel();
@@ -504,7 +504,7 @@ namespace IXRARIO.Expert.Remote
             this.groupMenuStrip.Items.AddRange(new ToolStripItem[] {
             this.andMenuItem,
             this.orMenuItem,
-            this.seaparatorMenuItem,
+            this.groupSeparator,
             this.notAndMenuItem,
             this.notOrMenuItem});
             this.groupMenuStrip.Name = "groupMenuStrip";
@@ -524,10 +524,10 @@ namespace IXRARIO.Expert.Remote
             this.orMenuItem.Text = "[OR]";
             this.orMenuItem.Click += new System.EventHandler(this.orMenuItem_Click);
             //
-            // seaparatorMenuItem
+            // groupSeparator
             //
-            this.seaparatorMenuItem.Name = "seaparatorMenuItem";
-            this.seaparatorMenuItem.Size = new System.Drawing.Size(132, 6);
+            this.groupSeparator.Name = "groupSeparator";
+            this.groupSeparator.Size = new System.Drawing.Size(132, 6);
             //
             // notAndMenuItem
             //
@@ -566,8 +566,8 @@ namespace IXRARIO.Expert.Remote
             this.coordNumberMenuItem,
             this.coordFigureMenuItem,
             this.conditionSeparator1,
-            this.coordPolihedraMenuItem,
-            this.toolStripMenuItem2,
+            this.coordPolyhedraMenuItem,
+            this.conditionSeparator2,
             this.rsdMenuItem,
             this.diversityMenuItem});
             this.conditionMenuStrip.Name = "conditionMenuStrip";
@@ -606,17 +606,17 @@ namespace IXRARIO.Expert.Remote
             this.conditionSeparator1.Name = "conditionSeparator1";
             this.conditionSeparator1.Size = new System.Drawing.Size(197, 6);
             //
-            // coordPolihedraMenuItem
+            // coordPolyhedraMenuItem
             //
-            this.coordPolihedraMenuItem.Name = "coordPolihedraMenuItem";
-            this.coordPolihedraMenuItem.Size = new System.Drawing.Size(200, 22);
-            this.coordPolihedraMenuItem.Text = "Coordination Polyhedra";
-            this.coordPolihedraMenuItem.Click += new System.EventHandler(this.coordPolihedraMenuItem_Click);
+            this.coordPolyhedraMenuItem.Name = "coordPolyhedraMenuItem";
+            this.coordPolyhedraMenuItem.Size = new System.Drawing.Size(200, 22);
+            this.coordPolyhedraMenuItem.Text = "Coordination Polyhedra";
+            this.coordPolyhedraMenuItem.Click += new System.EventHandler(this.coordPolyhedraMenuItem_Click);
             //
-            // toolStripMenuItem2
+            // conditionSeparator2
             //
-            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-            this.toolStripMenuItem2.Size = new System.Drawing.Size(197, 6);
+            this.conditionSeparator2.Name = "conditionSeparator2";
+            this.conditionSeparator2.Size = new System.Drawing.Size(197, 6);
             //
             // rsdMenuItem
             //
@@ -754,7 +754,7 @@ namespace IXRARIO.Expert.Remote
             AddCondition(new ConditionInfo<StringRelationOperations, string>("Coordination Figure", ConditionElementCategory.STRING_OPERATION, StringRelationOperations.EQUAL_TO, String.Empty));
         }
 
-        private void coordPolihedraMenuItem_Click(object sender, EventArgs args)
+        private void coordPolyhedraMenuItem_Click(object sender, EventArgs args)
         {
             AddCondition(new ConditionInfo<StringRelationOperations, string>("Coordination Polyhedra", ConditionElementCategory.STRING_OPERATION, StringRelationOperations.EQUAL_TO, String.Empty));
         }
