@@ -433,7 +433,7 @@ namespace IXRARIO.Expert.Remote
             this.propertyGrid.Location = new System.Drawing.Point(327, 17);
             this.propertyGrid.Margin = new System.Windows.Forms.Padding(3, 3, 0, 3);
             this.propertyGrid.Name = "propertyGrid";
-            // Spanning the Add buttons' AutoSize row too, the grid's height went to that row under Mono and left the tree none.
+            // The grid spans only its own row: spanning the Add buttons' AutoSize row as well gives that row the grid's height under Mono and leaves the tree no room.
             this.overarchingTableLayoutPanel.SetRowSpan(this.propertyGrid, 1);
             this.propertyGrid.Size = new System.Drawing.Size(273, 312);
             this.propertyGrid.TabIndex = 5;
