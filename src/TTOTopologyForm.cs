@@ -112,7 +112,7 @@ namespace IXRARIO.Expert.Remote
             // Results come back through fillDataGridView. The sort column goes to the service
             // one-based, so local column 2 is sent as 3, along with the server's own descending
             // flag.
-            BeginInvoke(DelegateHelper.FromAction10<Control, string, Guid, string, Tuple<int, string>[], int, int, int, bool, Action<int, System.Collections.Generic.IEnumerable<object[]>>>(Methods.TopologyTTO), this, InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.ServiceURL, connectionID_, 
+            BeginInvoke(DelegateHelper.FromAction10<Control, string, Guid, string, Tuple<int, string>[], int, int, int, bool, Action<int, System.Collections.Generic.IEnumerable<object[]>>>(Methods.TopologyTTO), this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, 
                 System.Environment.MachineName, refcodeIdentifiers_, args.Position, args.PageSize, ordering_.ColumnNumber + 1, ordering_.ServerDescending, DelegateHelper.FromAction2<int, System.Collections.Generic.IEnumerable<object[]>>(fillDataGridView));
         }
         private void dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs args)

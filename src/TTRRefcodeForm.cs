@@ -142,7 +142,7 @@ namespace IXRARIO.Expert.Remote
             // the navigator event; the fetched rows come back through fillDataGridView.
             BeginInvoke(DelegateHelper.FromAction10<Control, String, Guid, String, Guid[], Int32, Int32, Int32, Boolean, Action<Int32, IEnumerable<Object[]>>>(Methods.RefcodeTTR),
                         this,
-                        InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.ServiceURL,
+                        SettingOptionsHolder.Singleton.Instance.ServiceURL,
                         connectionID_,
                         Environment.MachineName,
                         relationIdentifiers_,
