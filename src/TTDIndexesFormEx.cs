@@ -763,7 +763,7 @@ namespace IXRARIO.Expert.Remote
         /// sent as 2.
         /// </summary>
         private void nodeDataNavigator_Navigation(Object sender, NavigationEventArgs args)
-        { BeginInvoke(new Action<Control, String, Guid, String, Guid[], Int32, Int32, Int32, Boolean, Action<Int32, IEnumerable<Object[]>>>(nodeMethod_), this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, indexIdentifiers_, args.Position, args.PageSize, indexNodeOrdering_.ColumnNumber + 1, indexNodeOrdering_.ServerDescending, new Action<Int32, IEnumerable<Object[]>>((totalCount, dataCollection) => 
+        { BeginInvoke(nodeMethod_, this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, indexIdentifiers_, args.Position, args.PageSize, indexNodeOrdering_.ColumnNumber + 1, indexNodeOrdering_.ServerDescending, new Action<Int32, IEnumerable<Object[]>>((totalCount, dataCollection) => 
             {
                 // Rows are cleared first so that a page change never appends to the previous page.
                 nodeDataGridView.Rows.Clear();
@@ -816,7 +816,7 @@ namespace IXRARIO.Expert.Remote
         /// thread.
         /// </summary>
         private void indexDataNavigator_Navigation(Object sender, NavigationEventArgs args)
-        { BeginInvoke(new Action<Control, String, Guid, String, Guid[], Int32, Int32, Int32, Boolean, Action<Int32, IEnumerable<Object[]>>>(indexMethod_), this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, topologyIdentifiers_, args.Position, args.PageSize, indexOrdering_.ColumnNumber + 1, indexOrdering_.ServerDescending, new Action<Int32, IEnumerable<Object[]>>(fillIndexDataGridView)); }
+        { BeginInvoke(indexMethod_, this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, topologyIdentifiers_, args.Position, args.PageSize, indexOrdering_.ColumnNumber + 1, indexOrdering_.ServerDescending, new Action<Int32, IEnumerable<Object[]>>(fillIndexDataGridView)); }
 
         /// <summary>
         /// PageStart is passed so the row numbers continue across pages instead of restarting on
