@@ -181,7 +181,7 @@ namespace IXRARIO.Expert.Remote
             this.indexDataGridView = new System.Windows.Forms.DataGridView();
             this.indexNavigationLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.indexNavigationStrip = new System.Windows.Forms.ToolStrip();
-            this.indexNavigationLablePanel = new System.Windows.Forms.Panel();
+            this.indexNavigationLabelPanel = new System.Windows.Forms.Panel();
             this.indexSeparatorLabel = new System.Windows.Forms.Label();
             this.indexNavigationLabel = new System.Windows.Forms.Label();
             this.nodePanel = new System.Windows.Forms.Panel();
@@ -196,7 +196,7 @@ namespace IXRARIO.Expert.Remote
             this.indexPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.indexDataGridView)).BeginInit();
             this.indexNavigationLayoutPanel.SuspendLayout();
-            this.indexNavigationLablePanel.SuspendLayout();
+            this.indexNavigationLabelPanel.SuspendLayout();
             this.nodePanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nodeDataGridView)).BeginInit();
             this.nodeNavigationLayoutPanel.SuspendLayout();
@@ -265,7 +265,7 @@ namespace IXRARIO.Expert.Remote
             this.indexNavigationLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.indexNavigationLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.indexNavigationLayoutPanel.Controls.Add(this.indexNavigationStrip, 1, 0);
-            this.indexNavigationLayoutPanel.Controls.Add(this.indexNavigationLablePanel, 0, 0);
+            this.indexNavigationLayoutPanel.Controls.Add(this.indexNavigationLabelPanel, 0, 0);
             this.indexNavigationLayoutPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.indexNavigationLayoutPanel.Location = new System.Drawing.Point(0, 236);
             this.indexNavigationLayoutPanel.Name = "indexNavigationLayoutPanel";
@@ -285,15 +285,15 @@ namespace IXRARIO.Expert.Remote
             this.indexNavigationStrip.Size = new System.Drawing.Size(102, 25);
             this.indexNavigationStrip.TabIndex = 2;
             // 
-            // indexNavigationLablePanel
+            // indexNavigationLabelPanel
             // 
-            this.indexNavigationLablePanel.Controls.Add(this.indexSeparatorLabel);
-            this.indexNavigationLablePanel.Controls.Add(this.indexNavigationLabel);
-            this.indexNavigationLablePanel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.indexNavigationLablePanel.Location = new System.Drawing.Point(3, 3);
-            this.indexNavigationLablePanel.Name = "indexNavigationLablePanel";
-            this.indexNavigationLablePanel.Size = new System.Drawing.Size(557, 22);
-            this.indexNavigationLablePanel.TabIndex = 3;
+            this.indexNavigationLabelPanel.Controls.Add(this.indexSeparatorLabel);
+            this.indexNavigationLabelPanel.Controls.Add(this.indexNavigationLabel);
+            this.indexNavigationLabelPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.indexNavigationLabelPanel.Location = new System.Drawing.Point(3, 3);
+            this.indexNavigationLabelPanel.Name = "indexNavigationLabelPanel";
+            this.indexNavigationLabelPanel.Size = new System.Drawing.Size(557, 22);
+            this.indexNavigationLabelPanel.TabIndex = 3;
             // 
             // indexSeparatorLabel
             // 
@@ -457,7 +457,7 @@ namespace IXRARIO.Expert.Remote
             ((System.ComponentModel.ISupportInitialize)(this.indexDataGridView)).EndInit();
             this.indexNavigationLayoutPanel.ResumeLayout(false);
             this.indexNavigationLayoutPanel.PerformLayout();
-            this.indexNavigationLablePanel.ResumeLayout(false);
+            this.indexNavigationLabelPanel.ResumeLayout(false);
             this.nodePanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.nodeDataGridView)).EndInit();
             this.nodeNavigationLayoutPanel.ResumeLayout(false);
@@ -473,7 +473,7 @@ namespace IXRARIO.Expert.Remote
         private DataGridView indexDataGridView;
         private TableLayoutPanel indexNavigationLayoutPanel;
         private ToolStrip indexNavigationStrip;
-        private Panel indexNavigationLablePanel;
+        private Panel indexNavigationLabelPanel;
         private Label indexSeparatorLabel;
         private Label indexNavigationLabel;
         private CollapsibleSplitter collapsibleSplitter;
