@@ -30,10 +30,10 @@ namespace IXRARIO.Expert.Remote
         public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context,
                                                                    object value, Attribute[] attributes)
         {
-            // orderProps holds the sorted names; orderProps2 holds the name and order pairs used
-            // for sorting.
-            ArrayList orderProps = new ArrayList();
-            ArrayList orderProps2 = new ArrayList();
+            // propertyNames holds the sorted names; orderedProperties holds the name and order pairs
+            // used for sorting.
+            ArrayList propertyNames = new ArrayList();
+            ArrayList orderedProperties = new ArrayList();
 
             // Iterate each property
             PropertyDescriptorCollection props = TypeDescriptor.GetProperties(value, attributes);
@@ -48,21 +48,21 @@ namespace IXRARIO.Expert.Remote
                     PropertyOrderAttribute sortAtt = (PropertyOrderAttribute)att;
                     // The sort order comes from PropertyOrderComparator's comparison of these name
                     // and order pairs.
-                    orderProps2.Add(new PropertyOrderComparator(currProp.Name, sortAtt.Order));
+                    orderedProperties.Add(new PropertyOrderComparator(currProp.Name, sortAtt.Order));
                 }
                 // Otherwise use zero order
-                else orderProps2.Add(new PropertyOrderComparator(currProp.Name, 0));
+                else orderedProperties.Add(new PropertyOrderComparator(currProp.Name, 0));
             }
 
             // Sort properties according to order attribute
-            orderProps2.Sort();
+            orderedProperties.Sort();
 
             // Iterate result, and add the name of each property
-            foreach (PropertyOrderComparator p2 in orderProps2)
-                orderProps.Add(p2.Name);
+            foreach (PropertyOrderComparator orderedProperty in orderedProperties)
+                propertyNames.Add(orderedProperty.Name);
 
             // Sort properties
-            return props.Sort((string[])orderProps.ToArray(typeof(string)));
+            return props.Sort((string[])propertyNames.ToArray(typeof(string)));
         }
     }
 }
