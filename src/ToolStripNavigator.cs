@@ -137,11 +137,9 @@ namespace IXRARIO.Expert.Remote
     /// <returns></returns>
     private ToolStripButton InitializeButton(string imageData, EventHandler clickHandler)
     {
-      ToolStripButton ret = null;
       // The stream stays open: Image.FromStream needs it for the image's lifetime.
       // Passing null as text gives an image-only button.
-      ret = new ToolStripButton(null, Image.FromStream(new MemoryStream(Convert.FromBase64String(imageData))), clickHandler);
-      return ret;
+      return new ToolStripButton(null, Image.FromStream(new MemoryStream(Convert.FromBase64String(imageData))), clickHandler);
     }
 
     /// <summary>
@@ -149,7 +147,7 @@ namespace IXRARIO.Expert.Remote
     /// </summary>
     private void InitializeComponent()
     {
-      //Instantinate subcomponents
+      //Instantiate subcomponents
       moveFirstButton_ = InitializeButton(moveFirstImageData_, new EventHandler(moveFirstButton_Click));
       movePreviousButton_ = InitializeButton(movePreviousImageData_, new EventHandler(movePreviousButton_Click));
       moveNextButton_ = InitializeButton(moveNextImageData_, new EventHandler(moveNextButton_Click));
