@@ -542,9 +542,9 @@ namespace IXRARIO.Expert.Remote
       // Shows the Description attribute text of an enum member when present, else the member name;
       // destType is ignored, so the result is always a string.
       FieldInfo fi = EnumType.GetField(Enum.GetName(EnumType, value));
-      DescriptionAttribute dna = Attribute.GetCustomAttribute(fi, typeof(DescriptionAttribute)) as DescriptionAttribute;
-      if (!ReferenceEquals(dna, null))
-        return dna.Description;
+      DescriptionAttribute descriptionAttribute = Attribute.GetCustomAttribute(fi, typeof(DescriptionAttribute)) as DescriptionAttribute;
+      if (!ReferenceEquals(descriptionAttribute, null))
+        return descriptionAttribute.Description;
       else
         return Enum.GetName(EnumType, value);
     }
@@ -558,14 +558,14 @@ namespace IXRARIO.Expert.Remote
     /// <returns></returns>
     public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
     {
-      // Description texts are matched first, with an ordinal, case-sensitive comparison, so a
-      // display string shown by ConvertTo maps back to its member.
+      // Description texts are matched first, with a culture-sensitive, case-sensitive comparison,
+      // so a display string shown by ConvertTo maps back to its member.
       foreach(FieldInfo fi in EnumType.GetFields())
       {
-        DescriptionAttribute dna = Attribute.GetCustomAttribute(fi, typeof(DescriptionAttribute)) as DescriptionAttribute;
-        if(!ReferenceEquals(dna, null))
+        DescriptionAttribute descriptionAttribute = Attribute.GetCustomAttribute(fi, typeof(DescriptionAttribute)) as DescriptionAttribute;
+        if(!ReferenceEquals(descriptionAttribute, null))
         {
-          if (String.Compare((string)value, dna.Description) == 0)
+          if (String.Compare((string)value, descriptionAttribute.Description) == 0)
             return Enum.Parse(EnumType, fi.Name);
         }
       }
