@@ -13,8 +13,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual int ColumnNumber
         {
-            get { return InstanceHolder<Singleton<TTOOrderingOptionsHolder, TTOOrderingOptions>, TTOOrderingOptionsHolder, TTOOrderingOptions>.Singleton.Instance.MainColumnNumber; }
-            set { InstanceHolder<Singleton<TTOOrderingOptionsHolder, TTOOrderingOptions>, TTOOrderingOptionsHolder, TTOOrderingOptions>.Singleton.Instance.MainColumnNumber = value; }
+            get { return TTOOrderingOptionsHolder.Singleton.Instance.MainColumnNumber; }
+            set { TTOOrderingOptionsHolder.Singleton.Instance.MainColumnNumber = value; }
         }
 
         /// <summary>
@@ -22,8 +22,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual bool LocalDescending
         {
-            get { return InstanceHolder<Singleton<TTOOrderingOptionsHolder, TTOOrderingOptions>, TTOOrderingOptionsHolder, TTOOrderingOptions>.Singleton.Instance.MainLocalDescending; }
-            set { InstanceHolder<Singleton<TTOOrderingOptionsHolder, TTOOrderingOptions>, TTOOrderingOptionsHolder, TTOOrderingOptions>.Singleton.Instance.MainLocalDescending = value; }
+            get { return TTOOrderingOptionsHolder.Singleton.Instance.MainLocalDescending; }
+            set { TTOOrderingOptionsHolder.Singleton.Instance.MainLocalDescending = value; }
         }
 
         /// <summary>
@@ -31,8 +31,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual bool ServerDescending
         {
-            get { return InstanceHolder<Singleton<TTOOrderingOptionsHolder, TTOOrderingOptions>, TTOOrderingOptionsHolder, TTOOrderingOptions>.Singleton.Instance.MainServerDescending; }
-            set { InstanceHolder<Singleton<TTOOrderingOptionsHolder, TTOOrderingOptions>, TTOOrderingOptionsHolder, TTOOrderingOptions>.Singleton.Instance.MainServerDescending = value; }
+            get { return TTOOrderingOptionsHolder.Singleton.Instance.MainServerDescending; }
+            set { TTOOrderingOptionsHolder.Singleton.Instance.MainServerDescending = value; }
         }
     }
 
@@ -47,20 +47,20 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual int ColumnNumber
         {
-            get { return InstanceHolder<Singleton<TTOOrderingOptionsHolder, TTOOrderingOptions>, TTOOrderingOptionsHolder, TTOOrderingOptions>.Singleton.Instance.TopologyColumnNumber; }
-            set { InstanceHolder<Singleton<TTOOrderingOptionsHolder, TTOOrderingOptions>, TTOOrderingOptionsHolder, TTOOrderingOptions>.Singleton.Instance.TopologyColumnNumber = value; }
+            get { return TTOOrderingOptionsHolder.Singleton.Instance.TopologyColumnNumber; }
+            set { TTOOrderingOptionsHolder.Singleton.Instance.TopologyColumnNumber = value; }
         }
 
         public virtual bool LocalDescending
         {
-            get { return InstanceHolder<Singleton<TTOOrderingOptionsHolder, TTOOrderingOptions>, TTOOrderingOptionsHolder, TTOOrderingOptions>.Singleton.Instance.TopologyLocalDescending; }
-            set { InstanceHolder<Singleton<TTOOrderingOptionsHolder, TTOOrderingOptions>, TTOOrderingOptionsHolder, TTOOrderingOptions>.Singleton.Instance.TopologyLocalDescending = value; }
+            get { return TTOOrderingOptionsHolder.Singleton.Instance.TopologyLocalDescending; }
+            set { TTOOrderingOptionsHolder.Singleton.Instance.TopologyLocalDescending = value; }
         }
 
         public virtual bool ServerDescending
         {
-            get { return InstanceHolder<Singleton<TTOOrderingOptionsHolder, TTOOrderingOptions>, TTOOrderingOptionsHolder, TTOOrderingOptions>.Singleton.Instance.TopologyServerDescending; }
-            set { InstanceHolder<Singleton<TTOOrderingOptionsHolder, TTOOrderingOptions>, TTOOrderingOptionsHolder, TTOOrderingOptions>.Singleton.Instance.TopologyServerDescending = value; }
+            get { return TTOOrderingOptionsHolder.Singleton.Instance.TopologyServerDescending; }
+            set { TTOOrderingOptionsHolder.Singleton.Instance.TopologyServerDescending = value; }
         }
     }
 }

@@ -13,8 +13,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual int ColumnNumber
         {
-            get { return InstanceHolder<Singleton<TTROrderingOptionsHolder, TTROrderingOptions>, TTROrderingOptionsHolder, TTROrderingOptions>.Singleton.Instance.MainColumnNumber; }
-            set { InstanceHolder<Singleton<TTROrderingOptionsHolder, TTROrderingOptions>, TTROrderingOptionsHolder, TTROrderingOptions>.Singleton.Instance.MainColumnNumber = value; }
+            get { return TTROrderingOptionsHolder.Singleton.Instance.MainColumnNumber; }
+            set { TTROrderingOptionsHolder.Singleton.Instance.MainColumnNumber = value; }
         }
 
         /// <summary>
@@ -22,14 +22,14 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual bool LocalDescending
         {
-            get { return InstanceHolder<Singleton<TTROrderingOptionsHolder, TTROrderingOptions>, TTROrderingOptionsHolder, TTROrderingOptions>.Singleton.Instance.MainLocalDescending; }
-            set { InstanceHolder<Singleton<TTROrderingOptionsHolder, TTROrderingOptions>, TTROrderingOptionsHolder, TTROrderingOptions>.Singleton.Instance.MainLocalDescending = value; }
+            get { return TTROrderingOptionsHolder.Singleton.Instance.MainLocalDescending; }
+            set { TTROrderingOptionsHolder.Singleton.Instance.MainLocalDescending = value; }
         }
 
         public virtual bool ServerDescending
         {
-            get { return InstanceHolder<Singleton<TTROrderingOptionsHolder, TTROrderingOptions>, TTROrderingOptionsHolder, TTROrderingOptions>.Singleton.Instance.MainServerDescending; }
-            set { InstanceHolder<Singleton<TTROrderingOptionsHolder, TTROrderingOptions>, TTROrderingOptionsHolder, TTROrderingOptions>.Singleton.Instance.MainServerDescending = value; }
+            get { return TTROrderingOptionsHolder.Singleton.Instance.MainServerDescending; }
+            set { TTROrderingOptionsHolder.Singleton.Instance.MainServerDescending = value; }
         }
     }
 
@@ -44,20 +44,20 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual int ColumnNumber
         {
-            get { return InstanceHolder<Singleton<TTROrderingOptionsHolder, TTROrderingOptions>, TTROrderingOptionsHolder, TTROrderingOptions>.Singleton.Instance.RefcodeColumnNumber; }
-            set { InstanceHolder<Singleton<TTROrderingOptionsHolder, TTROrderingOptions>, TTROrderingOptionsHolder, TTROrderingOptions>.Singleton.Instance.RefcodeColumnNumber = value; }
+            get { return TTROrderingOptionsHolder.Singleton.Instance.RefcodeColumnNumber; }
+            set { TTROrderingOptionsHolder.Singleton.Instance.RefcodeColumnNumber = value; }
         }
 
         public virtual bool LocalDescending
         {
-            get { return InstanceHolder<Singleton<TTROrderingOptionsHolder, TTROrderingOptions>, TTROrderingOptionsHolder, TTROrderingOptions>.Singleton.Instance.RefcodeLocalDescending; }
-            set { InstanceHolder<Singleton<TTROrderingOptionsHolder, TTROrderingOptions>, TTROrderingOptionsHolder, TTROrderingOptions>.Singleton.Instance.RefcodeLocalDescending = value; }
+            get { return TTROrderingOptionsHolder.Singleton.Instance.RefcodeLocalDescending; }
+            set { TTROrderingOptionsHolder.Singleton.Instance.RefcodeLocalDescending = value; }
         }
 
         public virtual bool ServerDescending
         {
-            get { return InstanceHolder<Singleton<TTROrderingOptionsHolder, TTROrderingOptions>, TTROrderingOptionsHolder, TTROrderingOptions>.Singleton.Instance.RefcodeServerDescending; }
-            set { InstanceHolder<Singleton<TTROrderingOptionsHolder, TTROrderingOptions>, TTROrderingOptionsHolder, TTROrderingOptions>.Singleton.Instance.RefcodeServerDescending = value; }
+            get { return TTROrderingOptionsHolder.Singleton.Instance.RefcodeServerDescending; }
+            set { TTROrderingOptionsHolder.Singleton.Instance.RefcodeServerDescending = value; }
         }
     }
 }

@@ -14,8 +14,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual int ColumnNumber
         {
-            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceColumnNumber; }
-            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceColumnNumber = value; }
+            get { return TTDCompareOrderingOptionsHolder.Singleton.Instance.OccurrenceColumnNumber; }
+            set { TTDCompareOrderingOptionsHolder.Singleton.Instance.OccurrenceColumnNumber = value; }
         }
 
         /// <summary>
@@ -24,8 +24,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual bool LocalDescending
         {
-            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceLocalDescending; }
-            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceLocalDescending = value; }
+            get { return TTDCompareOrderingOptionsHolder.Singleton.Instance.OccurrenceLocalDescending; }
+            set { TTDCompareOrderingOptionsHolder.Singleton.Instance.OccurrenceLocalDescending = value; }
         }
 
         /// <summary>
@@ -33,8 +33,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual bool ServerDescending
         {
-            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceServerDescending; }
-            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceServerDescending = value; }
+            get { return TTDCompareOrderingOptionsHolder.Singleton.Instance.OccurrenceServerDescending; }
+            set { TTDCompareOrderingOptionsHolder.Singleton.Instance.OccurrenceServerDescending = value; }
         }
     }
 
@@ -50,20 +50,20 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual int ColumnNumber
         {
-            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceRefcodeColumnNumber; }
-            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceRefcodeColumnNumber = value; }
+            get { return TTDCompareOrderingOptionsHolder.Singleton.Instance.OccurrenceRefcodeColumnNumber; }
+            set { TTDCompareOrderingOptionsHolder.Singleton.Instance.OccurrenceRefcodeColumnNumber = value; }
         }
 
         public virtual bool LocalDescending
         {
-            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceRefcodeLocalDescending; }
-            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceRefcodeLocalDescending = value; }
+            get { return TTDCompareOrderingOptionsHolder.Singleton.Instance.OccurrenceRefcodeLocalDescending; }
+            set { TTDCompareOrderingOptionsHolder.Singleton.Instance.OccurrenceRefcodeLocalDescending = value; }
         }
 
         public virtual bool ServerDescending
         {
-            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceRefcodeServerDescending; }
-            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceRefcodeServerDescending = value; }
+            get { return TTDCompareOrderingOptionsHolder.Singleton.Instance.OccurrenceRefcodeServerDescending; }
+            set { TTDCompareOrderingOptionsHolder.Singleton.Instance.OccurrenceRefcodeServerDescending = value; }
         }
     }
 }

@@ -13,8 +13,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual int ColumnNumber
         {
-            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.RelationColumnNumber; }
-            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.RelationColumnNumber = value; }
+            get { return TTDCompareOrderingOptionsHolder.Singleton.Instance.RelationColumnNumber; }
+            set { TTDCompareOrderingOptionsHolder.Singleton.Instance.RelationColumnNumber = value; }
         }
 
         /// <summary>
@@ -22,8 +22,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual bool LocalDescending
         {
-            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.RelationLocalDescending; }
-            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.RelationLocalDescending = value; }
+            get { return TTDCompareOrderingOptionsHolder.Singleton.Instance.RelationLocalDescending; }
+            set { TTDCompareOrderingOptionsHolder.Singleton.Instance.RelationLocalDescending = value; }
         }
 
         /// <summary>
@@ -31,8 +31,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual bool ServerDescending
         {
-            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.RelationServerDescending; }
-            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.RelationServerDescending = value; }
+            get { return TTDCompareOrderingOptionsHolder.Singleton.Instance.RelationServerDescending; }
+            set { TTDCompareOrderingOptionsHolder.Singleton.Instance.RelationServerDescending = value; }
         }
     }
 
@@ -47,20 +47,20 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual int ColumnNumber
         {
-            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.RelationRefcodeColumnNumber; }
-            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.RelationRefcodeColumnNumber = value; }
+            get { return TTDCompareOrderingOptionsHolder.Singleton.Instance.RelationRefcodeColumnNumber; }
+            set { TTDCompareOrderingOptionsHolder.Singleton.Instance.RelationRefcodeColumnNumber = value; }
         }
 
         public virtual bool LocalDescending
         {
-            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.RelationRefcodeLocalDescending; }
-            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.RelationRefcodeLocalDescending = value; }
+            get { return TTDCompareOrderingOptionsHolder.Singleton.Instance.RelationRefcodeLocalDescending; }
+            set { TTDCompareOrderingOptionsHolder.Singleton.Instance.RelationRefcodeLocalDescending = value; }
         }
 
         public virtual bool ServerDescending
         {
-            get { return InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.RelationRefcodeServerDescending; }
-            set { InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.RelationRefcodeServerDescending = value; }
+            get { return TTDCompareOrderingOptionsHolder.Singleton.Instance.RelationRefcodeServerDescending; }
+            set { TTDCompareOrderingOptionsHolder.Singleton.Instance.RelationRefcodeServerDescending = value; }
         }
     }
 }

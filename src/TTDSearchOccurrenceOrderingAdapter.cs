@@ -17,8 +17,8 @@ namespace IXRARIO.Expert.Remote
         {
             // Goes through the holder on each access and never caches the instance. A reader
             // always gets the instance the holder currently holds.
-            get { return InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.OccurrenceColumnNumber; }
-            set { InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.OccurrenceColumnNumber = value; }
+            get { return TTDSearchOrderingOptionsHolder.Singleton.Instance.OccurrenceColumnNumber; }
+            set { TTDSearchOrderingOptionsHolder.Singleton.Instance.OccurrenceColumnNumber = value; }
         }
 
         /// <summary>
@@ -27,8 +27,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual bool LocalDescending
         {
-            get { return InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.OccurrenceLocalDescending; }
-            set { InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.OccurrenceLocalDescending = value; }
+            get { return TTDSearchOrderingOptionsHolder.Singleton.Instance.OccurrenceLocalDescending; }
+            set { TTDSearchOrderingOptionsHolder.Singleton.Instance.OccurrenceLocalDescending = value; }
         }
 
         /// <summary>
@@ -36,8 +36,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual bool ServerDescending
         {
-            get { return InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.OccurrenceServerDescending; }
-            set { InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.OccurrenceServerDescending = value; }
+            get { return TTDSearchOrderingOptionsHolder.Singleton.Instance.OccurrenceServerDescending; }
+            set { TTDSearchOrderingOptionsHolder.Singleton.Instance.OccurrenceServerDescending = value; }
         }
     }
 
@@ -53,20 +53,20 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual int ColumnNumber
         {
-            get { return InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.OccurrenceRefcodeColumnNumber; }
-            set { InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.OccurrenceRefcodeColumnNumber = value; }
+            get { return TTDSearchOrderingOptionsHolder.Singleton.Instance.OccurrenceRefcodeColumnNumber; }
+            set { TTDSearchOrderingOptionsHolder.Singleton.Instance.OccurrenceRefcodeColumnNumber = value; }
         }
 
         public virtual bool LocalDescending
         {
-            get { return InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.OccurrenceRefcodeLocalDescending; }
-            set { InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.OccurrenceRefcodeLocalDescending = value; }
+            get { return TTDSearchOrderingOptionsHolder.Singleton.Instance.OccurrenceRefcodeLocalDescending; }
+            set { TTDSearchOrderingOptionsHolder.Singleton.Instance.OccurrenceRefcodeLocalDescending = value; }
         }
 
         public virtual bool ServerDescending
         {
-            get { return InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.OccurrenceRefcodeServerDescending; }
-            set { InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.OccurrenceRefcodeServerDescending = value; }
+            get { return TTDSearchOrderingOptionsHolder.Singleton.Instance.OccurrenceRefcodeServerDescending; }
+            set { TTDSearchOrderingOptionsHolder.Singleton.Instance.OccurrenceRefcodeServerDescending = value; }
         }
     }
 }

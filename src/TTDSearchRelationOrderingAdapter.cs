@@ -14,8 +14,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual int ColumnNumber
         {
-            get { return InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.RelationColumnNumber; }
-            set { InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.RelationColumnNumber = value; }
+            get { return TTDSearchOrderingOptionsHolder.Singleton.Instance.RelationColumnNumber; }
+            set { TTDSearchOrderingOptionsHolder.Singleton.Instance.RelationColumnNumber = value; }
         }
 
         /// <summary>
@@ -24,8 +24,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual bool LocalDescending
         {
-            get { return InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.RelationLocalDescending; }
-            set { InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.RelationLocalDescending = value; }
+            get { return TTDSearchOrderingOptionsHolder.Singleton.Instance.RelationLocalDescending; }
+            set { TTDSearchOrderingOptionsHolder.Singleton.Instance.RelationLocalDescending = value; }
         }
 
         /// <summary>
@@ -34,8 +34,8 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual bool ServerDescending
         {
-            get { return InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.RelationServerDescending; }
-            set { InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.RelationServerDescending = value; }
+            get { return TTDSearchOrderingOptionsHolder.Singleton.Instance.RelationServerDescending; }
+            set { TTDSearchOrderingOptionsHolder.Singleton.Instance.RelationServerDescending = value; }
         }
     }
 
@@ -51,20 +51,20 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         public virtual int ColumnNumber
         {
-            get { return InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.RelationRefcodeColumnNumber; }
-            set { InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.RelationRefcodeColumnNumber = value; }
+            get { return TTDSearchOrderingOptionsHolder.Singleton.Instance.RelationRefcodeColumnNumber; }
+            set { TTDSearchOrderingOptionsHolder.Singleton.Instance.RelationRefcodeColumnNumber = value; }
         }
 
         public virtual bool LocalDescending
         {
-            get { return InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.RelationRefcodeLocalDescending; }
-            set { InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.RelationRefcodeLocalDescending = value; }
+            get { return TTDSearchOrderingOptionsHolder.Singleton.Instance.RelationRefcodeLocalDescending; }
+            set { TTDSearchOrderingOptionsHolder.Singleton.Instance.RelationRefcodeLocalDescending = value; }
         }
 
         public virtual bool ServerDescending
         {
-            get { return InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.RelationRefcodeServerDescending; }
-            set { InstanceHolder<Singleton<TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>, TTDSearchOrderingOptionsHolder, TTDSearchOrderingOptions>.Singleton.Instance.RelationRefcodeServerDescending = value; }
+            get { return TTDSearchOrderingOptionsHolder.Singleton.Instance.RelationRefcodeServerDescending; }
+            set { TTDSearchOrderingOptionsHolder.Singleton.Instance.RelationRefcodeServerDescending = value; }
         }
     }
 }
