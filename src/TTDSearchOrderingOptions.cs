@@ -65,11 +65,11 @@ namespace IXRARIO.Expert.Remote
             occurrenceRefcodeColumnNumber_ = ReadOption<int>(occurrenceRefcodeColumnNumberName_,
                                                              Convert.ToInt32, 1);
 
-            // Read occurrence local descending.
+            // Read occurrence refcode local descending.
             occurrenceRefcodeLocalDescending_ = ReadOption<bool>(occurrenceRefcodeLocalDescendingName_,
                                                                  Convert.ToBoolean, false);
 
-            // Read occurrence server descending.
+            // Read occurrence refcode server descending.
             occurrenceRefcodeServerDescending_ = ReadOption<bool>(occurrenceRefcodeServerDescendingName_,
                                                                   Convert.ToBoolean, false);
             
@@ -89,11 +89,11 @@ namespace IXRARIO.Expert.Remote
             relationRefcodeColumnNumber_ = ReadOption<int>(relationRefcodeColumnNumberName_,
                                                            Convert.ToInt32, 1);
 
-            // Read relation local descending.
+            // Read relation refcode local descending.
             relationRefcodeLocalDescending_ = ReadOption<bool>(relationRefcodeLocalDescendingName_,
                                                                Convert.ToBoolean, false);
 
-            // Read relation server descending.
+            // Read relation refcode server descending.
             relationRefcodeServerDescending_ = ReadOption<bool>(relationRefcodeServerDescendingName_,
                                                                 Convert.ToBoolean, false);
         }
@@ -152,7 +152,7 @@ namespace IXRARIO.Expert.Remote
         #endregion
         #region Properties
         /// <summary>
-        /// Gets and sets column number of main TTD serach result.
+        /// Gets and sets column number of main TTD search result.
         /// </summary>
         public int MainColumnNumber
         {
@@ -180,7 +180,7 @@ namespace IXRARIO.Expert.Remote
         }
 
         /// <summary>
-        /// Gets and sets column number of index TTD serach result.
+        /// Gets and sets column number of index TTD search result.
         /// </summary>
         public int IndexColumnNumber
         {
@@ -207,7 +207,7 @@ namespace IXRARIO.Expert.Remote
         }
 
         /// <summary>
-        /// Gets and sets column number of index node TTD serach result.
+        /// Gets and sets column number of index node TTD search result.
         /// </summary>
         public int IndexNodeColumnNumber
         {
@@ -234,7 +234,7 @@ namespace IXRARIO.Expert.Remote
         }
         
         /// <summary>
-        /// Gets and sets column number of occurrence TTD serach result.
+        /// Gets and sets column number of occurrence TTD search result.
         /// </summary>
         public int OccurrenceColumnNumber
         {
@@ -261,7 +261,7 @@ namespace IXRARIO.Expert.Remote
         }
 
         /// <summary>
-        /// Gets and sets column number of occurrence refcode TTD serach result.
+        /// Gets and sets column number of occurrence refcode TTD search result.
         /// </summary>
         public int OccurrenceRefcodeColumnNumber
         {
@@ -288,7 +288,7 @@ namespace IXRARIO.Expert.Remote
         }
         
         /// <summary>
-        /// Gets and sets column number of relation TTD serach result.
+        /// Gets and sets column number of relation TTD search result.
         /// </summary>
         public int RelationColumnNumber
         {
@@ -315,7 +315,7 @@ namespace IXRARIO.Expert.Remote
         }
 
         /// <summary>
-        /// Gets and sets column number of relation refcode TTD serach result.
+        /// Gets and sets column number of relation refcode TTD search result.
         /// </summary>
         public int RelationRefcodeColumnNumber
         {
@@ -462,27 +462,27 @@ namespace IXRARIO.Expert.Remote
         /// </summary>
         private const string mainLocalDescendingName_ = "mainTTDSearchLocalDescending";
         private const string mainServerDescendingName_ = "mainTTDSearchServerDescending";        
-        // Index TTD serach result.
+        // Index TTD search result.
         private const string indexColumnNumberName_ = "indexTTDSearchColumnNumber";
         private const string indexLocalDescendingName_ = "indexTTDSearchLocalDescending";
         private const string indexServerDescendingName_ = "indexTTDSearchServerDescending";
-        // Index Node TTD serach result.
+        // Index Node TTD search result.
         private const string indexNodeColumnNumberName_ = "indexNodeTTDSearchColumnNumber";
         private const string indexNodeLocalDescendingName_ = "indexNodeTTDSearchLocalDescending";
         private const string indexNodeServerDescendingName_ = "indexNodeTTDSearchServerDescending";
-        // Occurrence TTD serach result.
+        // Occurrence TTD search result.
         private const string occurrenceColumnNumberName_ = "occurrenceTTDSearchColumnNumber";
         private const string occurrenceLocalDescendingName_ = "occurrenceTTDSearchLocalDescending";
         private const string occurrenceServerDescendingName_ = "occurrenceTTDSearchServerDescending";        
-        // Occurrence Refcode TTD serach result.
+        // Occurrence Refcode TTD search result.
         private const string occurrenceRefcodeColumnNumberName_ = "occurrenceRefcodeTTDSearchColumnNumber";
         private const string occurrenceRefcodeLocalDescendingName_ = "occurrenceRefcodeTTDSearchLocalDescending";
         private const string occurrenceRefcodeServerDescendingName_ = "occurrenceRefcodeTTDSearchServerDescending";
-        // Relation TTD serach result.
+        // Relation TTD search result.
         private const string relationColumnNumberName_ = "relationTTDSearchColumnNumber";
         private const string relationLocalDescendingName_ = "relationTTDSearchLocalDescending";
         private const string relationServerDescendingName_ = "relationTTDSearchServerDescending";
-        // Relation Refcode TTD serach result.
+        // Relation Refcode TTD search result.
         private const string relationRefcodeColumnNumberName_ = "relationRefcodeTTDSearchColumnNumber";
         private const string relationRefcodeLocalDescendingName_ = "relationRefcodeTTDSearchLocalDescending";
         private const string relationRefcodeServerDescendingName_ = "relationRefcodeTTDSearchServerDescending";
