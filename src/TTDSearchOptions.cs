@@ -71,7 +71,7 @@ namespace IXRARIO.Expert.Remote
         /// Read a property option value.
         /// </summary>
         /// <param name="optionName">The option name to read.</param>
-        /// <param name="converter">The values ​​converter.</param>
+        /// <param name="converter">The values converter.</param>
         /// <param name="defValue">The default option value.</param>
         /// <returns>The option value.</returns>
         private R ReadOption<R>(string optionName, Func<string, R> converter, R defValue)
