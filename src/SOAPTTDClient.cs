@@ -15,7 +15,7 @@ namespace IXRARIO.Expert.Remote
     internal class SOAPTTDClient : ServiceClient<ISOAPTTDService>
     {
         public SOAPTTDClient(string remoteAddress)
-            : base(new SOAPTTDChannelFactory(InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.TTDEndpoint, remoteAddress, "TTD", "SOAP")) { }
+            : base(new SOAPTTDChannelFactory(SettingOptionsHolder.Singleton.Instance.TTDEndpoint, remoteAddress, "TTD", "SOAP")) { }
 
         public Guid Trnasfer(Guid connectionID, string machineName, string filePath)
         {

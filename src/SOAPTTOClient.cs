@@ -13,7 +13,7 @@ namespace IXRARIO.Expert.Remote
     internal class SOAPTTOClient : ServiceClient<ISOAPTTOService>
     {
         public SOAPTTOClient(string remoteAddress)
-            : base(new SOAPTTOChannelFactory(InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.TTOEndpoint, remoteAddress, "TTO", "SOAP")) { }
+            : base(new SOAPTTOChannelFactory(SettingOptionsHolder.Singleton.Instance.TTOEndpoint, remoteAddress, "TTO", "SOAP")) { }
 
         /// <summary>
         /// Structures whose RefCode matches the pattern; rows {ID, RefCode}.

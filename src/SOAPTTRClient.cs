@@ -13,7 +13,7 @@ namespace IXRARIO.Expert.Remote
     internal class SOAPTTRClient : ServiceClient<ISOAPTTRService>
     {
         public SOAPTTRClient(string remoteAddress)
-            : base(new SOAPTTRChannelFactory(InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.TTREndpoint, remoteAddress, "TTR", "SOAP")) { }
+            : base(new SOAPTTRChannelFactory(SettingOptionsHolder.Singleton.Instance.TTREndpoint, remoteAddress, "TTR", "SOAP")) { }
 
         /// <summary>
         /// Relations whose standard name matches the pattern; rows {ID, StandName, ClustName}.
