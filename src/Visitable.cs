@@ -48,10 +48,8 @@ namespace IXRARIO.Expert.Remote
         public static R Accept<R>(this IVisitable visitable, IVisitor<R> visitor)
         {
             // The dynamic result is converted to R at run time; a mismatch throws.
-            R result = ((dynamic)DynamicVisitor<R>(visitor))
+            return ((dynamic)DynamicVisitor<R>(visitor))
                 .Visit(DynamicVisitable(visitable));
-
-            return (result);
         }
 
         /// <summary>
@@ -69,10 +67,8 @@ namespace IXRARIO.Expert.Remote
         public static R Accept<T, R>(this IVisitable visitable, IVisitor<R> visitor, 
             T arg)
         {
-            R result = ((dynamic)DynamicVisitor<R>(visitor))
+            return ((dynamic)DynamicVisitor<R>(visitor))
                 .Visit(DynamicVisitable(visitable), DynamicArgument(arg));
-
-            return (result);
         }
 
         public static void Accept<T1, T2>(this IVisitable visitable, 
@@ -86,11 +82,9 @@ namespace IXRARIO.Expert.Remote
         public static R Accept<T1, T2, R>(this IVisitable visitable, 
             IVisitor<R> visitor, T1 arg1, T2 arg2)
         {
-            R result = ((dynamic)DynamicVisitor<R>(visitor))
+            return ((dynamic)DynamicVisitor<R>(visitor))
                 .Visit(DynamicVisitable(visitable), 
                     DynamicArgument(arg1), DynamicArgument(arg2));
-
-            return (result);
         }
 
         public static void Accept<T1, T2, T3>(this IVisitable visitable, 
@@ -105,12 +99,10 @@ namespace IXRARIO.Expert.Remote
         public static R Accept<T1, T2, T3, R>(this IVisitable visitable, 
             IVisitor<R> visitor, T1 arg1, T2 arg2, T3 arg3)
         {
-            R result = ((dynamic)DynamicVisitor<R>(visitor))
+            return ((dynamic)DynamicVisitor<R>(visitor))
                 .Visit(DynamicVisitable(visitable), 
                     DynamicArgument(arg1), DynamicArgument(arg2), 
                     DynamicArgument(arg3));
-
-            return (result);
         }
 
         public static void Accept<T1, T2, T3, T4>(this IVisitable visitable, 
@@ -127,12 +119,10 @@ namespace IXRARIO.Expert.Remote
         {
             // This overload takes a plain IVisitor and relies on its run-time Visit returning a
             // value convertible to R.
-            R result = ((dynamic)DynamicVisitor(visitor))
+            return ((dynamic)DynamicVisitor(visitor))
                 .Visit(DynamicVisitable(visitable), 
                     DynamicArgument(arg1), DynamicArgument(arg2), 
                     DynamicArgument(arg3), DynamicArgument(arg4));
-
-            return (result);
         }
     }
 }
