@@ -12,7 +12,7 @@ namespace IXRARIO.Expert.Remote
         /// come first, then the other groups, and the lanthanides and actinides come last. No
         /// explicit values are assigned, so each member's integer value is its position in this
         /// list. Inserting or reordering members changes those numbers for every element after the
-        /// change. For example, Hydrogen is 0, Lithium is 1 and Helium is 95.
+        /// change. For example, Hydrogen is 0, Lithium is 1 and Helium is 83.
         /// </summary>
         protected enum Elements
         {
