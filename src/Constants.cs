@@ -33,13 +33,13 @@ namespace IXRARIO.Expert.Remote
 			public static readonly Guid TTRControlID           = new Guid("{EEAB3005-0B86-4402-843A-D573B3AD57A9}");
 			public static readonly Guid MainControlID          = new Guid("{D0641E38-662E-4150-B220-62FB748FD8CA}");
 
-			/// <summary>
-			/// Guid keys for global properties, kept in their own class apart from the control
-			/// identifiers.
-			/// </summary>
 			public static readonly Guid TTDOccurrenceID        = new Guid("{873C0D9C-C646-4B84-A063-9E2E623D36C5}");
 		}
 
+		/// <summary>
+		/// Guid keys for global properties, kept in their own class apart from the control
+		/// identifiers.
+		/// </summary>
 		public static class GlobalProperties
 		{
 			public static readonly Guid ExitID                 = new Guid("{934FB87F-FE84-4C0F-89DD-A224B85AEEDB}");
