@@ -58,7 +58,7 @@ namespace IXRARIO.Expert.Remote
         #endregion
         #region Methods
         /// <summary>
-        /// Returns an enumerator that iterates through the C# property collection.
+        /// Returns an enumerator that iterates through the property collection.
         /// </summary>
         /// <returns>Enumeration collection.</returns>
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
