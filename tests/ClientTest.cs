@@ -71,7 +71,7 @@ namespace IXRARIO.Tests
         }
 
         /// <summary>The connection the client signed in with last.</summary>
-        internal System.Guid LastConnectionID
+        internal Guid LastConnectionID
         {
             get { return lastUser_.ConnectionID; }
         }
