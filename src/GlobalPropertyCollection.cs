@@ -52,7 +52,7 @@ namespace IXRARIO.Expert.Remote
             // indexer throws ArgumentOutOfRangeException.
             this.RegisterProperty(Constants.GlobalProperties.MainMenuItemsID, new MainMenuItemsProperty());
             this.RegisterProperty(Constants.GlobalProperties.SelectedObjectID, new SelectedObjectProperty());
-            this.RegisterProperty(Constants.GlobalProperties.StatusControlsID, new StatusContorlsProperty());
+            this.RegisterProperty(Constants.GlobalProperties.StatusControlsID, new StatusControlsProperty());
             this.RegisterProperty(Constants.GlobalProperties.UserInfoID, new UserInfoProperty());
         }
         #endregion
@@ -216,7 +216,7 @@ namespace IXRARIO.Expert.Remote
     /// <summary>
     /// Global proeprty which manages status bar items.
     /// </summary>
-    internal class StatusContorlsProperty : GlobalProperty<ToolStripItem[]>
+    internal class StatusControlsProperty : GlobalProperty<ToolStripItem[]>
     {
         /// <summary>
         /// Converts an object to property value.

@@ -612,7 +612,7 @@ namespace IXRARIO.Expert.Remote
 				try
 				{
 					using (SOAPTTDClient client = new SOAPTTDClient(serviceURL))
-						transferID = client.Trnasfer(connectionID, machineName, filePath);
+						transferID = client.Transfer(connectionID, machineName, filePath);
 
 					transferCallback(transferID);
 				}

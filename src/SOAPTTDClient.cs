@@ -17,7 +17,7 @@ namespace IXRARIO.Expert.Remote
         public SOAPTTDClient(string remoteAddress)
             : base(new SOAPTTDChannelFactory(SettingOptionsHolder.Singleton.Instance.TTDEndpoint, remoteAddress, "TTD", "SOAP")) { }
 
-        public Guid Trnasfer(Guid connectionID, string machineName, string filePath)
+        public Guid Transfer(Guid connectionID, string machineName, string filePath)
         {
             TTDTransferResponse resp = null;
             ISOAPTTDService channel = CreateWrappedChannel();
