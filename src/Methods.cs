@@ -432,9 +432,9 @@ namespace IXRARIO.Expert.Remote
 				using (SOAPAuthClient client = new SOAPAuthClient(serviceURL))
 					connectionID = client.Login(Methods.GetStringMD5Hash(System.Text.Encoding.ASCII, account), Methods.GetStringMD5Hash(System.Text.Encoding.ASCII, token), machineName, new Version(Application.ProductVersion), out updated);
 
-				InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.ConnectedID].Value = true;
-				InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.UserInfoID].Value = new UserInformation(connectionID, account, updated);
-				InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.ServiceURL = serviceURL;
+				GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.ConnectedID].Value = true;
+				GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.UserInfoID].Value = new UserInformation(connectionID, account, updated);
+				SettingOptionsHolder.Singleton.Instance.ServiceURL = serviceURL;
 
 				owner.DialogResult = DialogResult.OK;
 				owner.Close();
@@ -456,9 +456,9 @@ namespace IXRARIO.Expert.Remote
 				using (SOAPAuthClient client = new SOAPAuthClient(serviceURL))
 					client.Logout(connectionID, machineName);
 
-				InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.ConnectedID].Value = false;
-				InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.UserInfoID].Value = new UserInformation(Guid.Empty, string.Empty, false);
-				InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.ExitID].Value = exit;
+				GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.ConnectedID].Value = false;
+				GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.UserInfoID].Value = new UserInformation(Guid.Empty, string.Empty, false);
+				GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.ExitID].Value = exit;
 			}
 			catch (Exception exception)
 			{ MessageBox.Show(owner, exception.Message, "Service connection error", MessageBoxButtons.OK, MessageBoxIcon.Hand); }

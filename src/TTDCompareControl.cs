@@ -86,8 +86,8 @@ namespace IXRARIO.Expert.Remote
 
         protected override void Dispose(bool disposing)
         {
-            InstanceHolder<Singleton<TTDCompareOptionsHolder, TTDCompareOptions>, TTDCompareOptionsHolder, TTDCompareOptions>.Singleton.Instance.Dispose();
-            InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.Dispose();
+            TTDCompareOptionsHolder.Singleton.Instance.Dispose();
+            TTDCompareOrderingOptionsHolder.Singleton.Instance.Dispose();
              if (disposing && (components != null))
             {                
                  components.Dispose();
@@ -438,7 +438,7 @@ namespace IXRARIO.Expert.Remote
             if (Parent == null || !connected_ || Guid.Empty.Equals(connectionID_) || string.IsNullOrEmpty(userName_))
                 return;
 
-            InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.MainCaptionID].Value = GetTTDCaption(connected_);
+            GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.MainCaptionID].Value = GetTTDCaption(connected_);
         }
 
         #endregion
@@ -546,11 +546,11 @@ namespace IXRARIO.Expert.Remote
         private void InitializeBindings()
         {
             DataBindings.Add("Connected",
-                InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.ConnectedID],
-                InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.ConnectedID].PropertyName);
+                GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.ConnectedID],
+                GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.ConnectedID].PropertyName);
             DataBindings.Add("UserInfo",
-                InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.UserInfoID],
-                InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.UserInfoID].PropertyName);
+                GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.UserInfoID],
+                GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.UserInfoID].PropertyName);
         }
 
         #endregion
@@ -562,15 +562,15 @@ namespace IXRARIO.Expert.Remote
             using (ConnectForm form = new ConnectForm())
             {
                 if (form.ShowDialog(this) == DialogResult.OK)
-                    InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.MainCaptionID].Value = GetTTDCaption(true);
+                    GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.MainCaptionID].Value = GetTTDCaption(true);
             }
         }
 
         private void disconnectMenu_Click(object sender, EventArgs args)
         {
-            BeginInvoke(DelegateHelper.FromAction4<Control, string, Guid, string>(Methods.Disconnect), this, InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName);
+            BeginInvoke(DelegateHelper.FromAction4<Control, string, Guid, string>(Methods.Disconnect), this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName);
 
-            InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.MainCaptionID].Value = GetTTDCaption(false);
+            GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.MainCaptionID].Value = GetTTDCaption(false);
             transferID_ = Guid.Empty;
         }
 
@@ -604,15 +604,15 @@ namespace IXRARIO.Expert.Remote
         private void exitMenu_Click(object sender, EventArgs args)
         {
             if (connectionID_.Equals(Guid.Empty))
-                InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.ExitID].Value = true;
+                GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.ExitID].Value = true;
             else
-                BeginInvoke(DelegateHelper.FromAction5<Control, string, Guid, string, bool>(Methods.Disconnect), this, InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, true);            
+                BeginInvoke(DelegateHelper.FromAction5<Control, string, Guid, string, bool>(Methods.Disconnect), this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, true);            
         }
 
         private void compareMenu_Click(object sender, EventArgs args)
         {            
             dataNavigator_.NavigationSettings.Offset = 0;
-            dataNavigator_.NavigationSettings.Limit = InstanceHolder<Singleton<TTDCompareOptionsHolder, TTDCompareOptions>, TTDCompareOptionsHolder, TTDCompareOptions>.Singleton.Instance.CompareResultLimit;
+            dataNavigator_.NavigationSettings.Limit = TTDCompareOptionsHolder.Singleton.Instance.CompareResultLimit;
             dataNavigator_.NavigationManager.NavigateTo(NavigationStep.PREPARE);
         }
 
@@ -621,11 +621,11 @@ namespace IXRARIO.Expert.Remote
             IEnumerable<Guid> topologySource = dataGridView.SelectedRows.Cast<DataGridViewRow>().Select(row => Guid.Parse(Convert.ToString(row.Cells[0].Value)));
 
             BeginInvoke(DelegateHelper.FromAction10<Control, string, Guid, string, Guid[], int, int, int, bool, Action<int, IEnumerable<object[]>>>(Methods.IndexTTD),
-                this, InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, topologySource.ToArray(),
-                InstanceHolder<Singleton<TTDCompareOptionsHolder, TTDCompareOptions>, TTDCompareOptionsHolder, TTDCompareOptions>.Singleton.Instance.RetrieveResultOffset,
-                InstanceHolder<Singleton<TTDCompareOptionsHolder, TTDCompareOptions>, TTDCompareOptionsHolder, TTDCompareOptions>.Singleton.Instance.RetrieveResultLimit,
-                InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.IndexColumnNumber + 1,
-                InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.IndexServerDescending,
+                this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, topologySource.ToArray(),
+                TTDCompareOptionsHolder.Singleton.Instance.RetrieveResultOffset,
+                TTDCompareOptionsHolder.Singleton.Instance.RetrieveResultLimit,
+                TTDCompareOrderingOptionsHolder.Singleton.Instance.IndexColumnNumber + 1,
+                TTDCompareOrderingOptionsHolder.Singleton.Instance.IndexServerDescending,
                 DelegateHelper.FromAction2<int, IEnumerable<object[]>>((totalCount, dataCollection) =>{
 
                                                                           if (totalCount < 1)
@@ -689,11 +689,11 @@ namespace IXRARIO.Expert.Remote
             IEnumerable<Guid> topologySource = dataGridView.SelectedRows.Cast<DataGridViewRow>().Select(row => Guid.Parse(Convert.ToString(row.Cells[0].Value)));
 
             BeginInvoke(DelegateHelper.FromAction10<Control, string, Guid, string, Guid[], int, int, int, bool, Action<int, IEnumerable<object[]>>>(Methods.OccurrenceTTD),
-                this, InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, topologySource.ToArray(),
-                InstanceHolder<Singleton<TTDCompareOptionsHolder, TTDCompareOptions>, TTDCompareOptionsHolder, TTDCompareOptions>.Singleton.Instance.RetrieveResultOffset,
-                InstanceHolder<Singleton<TTDCompareOptionsHolder, TTDCompareOptions>, TTDCompareOptionsHolder, TTDCompareOptions>.Singleton.Instance.RetrieveResultLimit,
-                InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceColumnNumber + 1,
-                InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.OccurrenceServerDescending,
+                this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, topologySource.ToArray(),
+                TTDCompareOptionsHolder.Singleton.Instance.RetrieveResultOffset,
+                TTDCompareOptionsHolder.Singleton.Instance.RetrieveResultLimit,
+                TTDCompareOrderingOptionsHolder.Singleton.Instance.OccurrenceColumnNumber + 1,
+                TTDCompareOrderingOptionsHolder.Singleton.Instance.OccurrenceServerDescending,
                 DelegateHelper.FromAction2<int, IEnumerable<object[]>>((totalCount, dataCollection) =>{
 
                                                                           if (totalCount < 1)
@@ -726,11 +726,11 @@ namespace IXRARIO.Expert.Remote
             IEnumerable<Guid> topologySource = dataGridView.SelectedRows.Cast<DataGridViewRow>().Select(row => Guid.Parse(Convert.ToString(row.Cells[0].Value)));
 
             BeginInvoke(DelegateHelper.FromAction10<Control, string, Guid, string, Guid[], int, int, int, bool, Action<int, IEnumerable<object[]>>>(Methods.RelationTTD),
-                this, InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, topologySource.ToArray(),
-                InstanceHolder<Singleton<TTDCompareOptionsHolder, TTDCompareOptions>, TTDCompareOptionsHolder, TTDCompareOptions>.Singleton.Instance.RetrieveResultOffset,
-                InstanceHolder<Singleton<TTDCompareOptionsHolder, TTDCompareOptions>, TTDCompareOptionsHolder, TTDCompareOptions>.Singleton.Instance.RetrieveResultLimit,
-                InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.RelationColumnNumber + 1,
-                InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.RelationServerDescending,
+                this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, Environment.MachineName, topologySource.ToArray(),
+                TTDCompareOptionsHolder.Singleton.Instance.RetrieveResultOffset,
+                TTDCompareOptionsHolder.Singleton.Instance.RetrieveResultLimit,
+                TTDCompareOrderingOptionsHolder.Singleton.Instance.RelationColumnNumber + 1,
+                TTDCompareOrderingOptionsHolder.Singleton.Instance.RelationServerDescending,
                 DelegateHelper.FromAction2<int, IEnumerable<object[]>>((totalCount, dataCollection) =>{
 
                                                                           if (totalCount < 1)
@@ -776,18 +776,18 @@ namespace IXRARIO.Expert.Remote
             Action<int, IEnumerable<object[]>> fillDataGrid = (totalCount, dataCollection) => fillDataGridView(totalCount, dataCollection, args.Step);
 
             if (args.Step == NavigationStep.PREPARE)
-                BeginInvoke(DelegateHelper.FromAction12<Control, string, Guid, string, string, TTDCompareOptions, int, int, int, bool, Action<Guid>, Action<int, IEnumerable<object[]>>>(Methods.TransferAndCompareTTD), this, InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.ServiceURL, connectionID_,
+                BeginInvoke(DelegateHelper.FromAction12<Control, string, Guid, string, string, TTDCompareOptions, int, int, int, bool, Action<Guid>, Action<int, IEnumerable<object[]>>>(Methods.TransferAndCompareTTD), this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_,
                     Environment.MachineName, currentFilePath_,
-                    InstanceHolder<Singleton<TTDCompareOptionsHolder, TTDCompareOptions>, TTDCompareOptionsHolder, TTDCompareOptions>.Singleton.Instance, args.Position, args.PageSize,
-                    InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.MainColumnNumber + 1,
-                    InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.MainServerDescending,
+                    TTDCompareOptionsHolder.Singleton.Instance, args.Position, args.PageSize,
+                    TTDCompareOrderingOptionsHolder.Singleton.Instance.MainColumnNumber + 1,
+                    TTDCompareOrderingOptionsHolder.Singleton.Instance.MainServerDescending,
                     DelegateHelper.FromAction1<Guid>(storeTransferID), DelegateHelper.FromAction2<int, IEnumerable<object[]>>(fillDataGrid));
             else
                 BeginInvoke(DelegateHelper.FromAction11<Control, string, Guid, Guid, string, TTDCompareOptions, int, int, int, bool, Action<int, IEnumerable<object[]>>>(Methods.CompareTTD),
-                    this, InstanceHolder<Singleton<SettingOptionsHolder, SettingOptions>, SettingOptionsHolder, SettingOptions>.Singleton.Instance.ServiceURL, connectionID_, transferID_, Environment.MachineName, 
-                    InstanceHolder<Singleton<TTDCompareOptionsHolder, TTDCompareOptions>, TTDCompareOptionsHolder, TTDCompareOptions>.Singleton.Instance, args.Position, args.PageSize,
-                    InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.MainColumnNumber + 1,
-                    InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.MainServerDescending,
+                    this, SettingOptionsHolder.Singleton.Instance.ServiceURL, connectionID_, transferID_, Environment.MachineName, 
+                    TTDCompareOptionsHolder.Singleton.Instance, args.Position, args.PageSize,
+                    TTDCompareOrderingOptionsHolder.Singleton.Instance.MainColumnNumber + 1,
+                    TTDCompareOrderingOptionsHolder.Singleton.Instance.MainServerDescending,
                     DelegateHelper.FromAction2<int, IEnumerable<object[]>>(fillDataGrid));
         }
 
@@ -824,7 +824,7 @@ namespace IXRARIO.Expert.Remote
 
                 dataCollection.ForEach(1, (int index, object[] values) => dataGridView.Rows.Add(values));
                 
-                dataGridView.Sort(dataGridView.Columns[InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.MainColumnNumber], InstanceHolder<Singleton<TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>, TTDCompareOrderingOptionsHolder, TTDCompareOrderingOptions>.Singleton.Instance.MainLocalDescending ?
+                dataGridView.Sort(dataGridView.Columns[TTDCompareOrderingOptionsHolder.Singleton.Instance.MainColumnNumber], TTDCompareOrderingOptionsHolder.Singleton.Instance.MainLocalDescending ?
                                   ListSortDirection.Descending : ListSortDirection.Ascending);
             }
 
@@ -869,13 +869,13 @@ namespace IXRARIO.Expert.Remote
 
         public virtual void SelectControl()
         {
-            InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.MainCaptionID].Value = GetTTDCaption(connected_);
-            InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.MainMenuItemsID].Value = mainMenuItems_;
+            GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.MainCaptionID].Value = GetTTDCaption(connected_);
+            GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.MainMenuItemsID].Value = mainMenuItems_;
 
-            InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[parentID_].Value = this;
-            InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.SelectedObjectID].Value = InstanceHolder<Singleton<TTDCompareOptionsHolder, TTDCompareOptions>, TTDCompareOptionsHolder, TTDCompareOptions>.Singleton.Instance;
+            GlobalPropertiesHolder.Singleton.Instance[parentID_].Value = this;
+            GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.SelectedObjectID].Value = TTDCompareOptionsHolder.Singleton.Instance;
 
-            InstanceHolder<Singleton<GlobalPropertiesHolder, IGlobalPropertyCollection, IGlobalPropertyCollection>, GlobalPropertiesHolder, IGlobalPropertyCollection>.Singleton.Instance[Constants.GlobalProperties.StatusControlsID].Value = statusControls_;
+            GlobalPropertiesHolder.Singleton.Instance[Constants.GlobalProperties.StatusControlsID].Value = statusControls_;
         }
 
         public virtual Guid ControlID
